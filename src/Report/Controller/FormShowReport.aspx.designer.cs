@@ -1,0 +1,7 @@
+namespace IXRARIO.WEB.Form.Report.Controller
+{
+    public partial class FormShowReport
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using IXRARIO.INTERFACE.Interface;
+using IXRARIO.REPOSITORY.Repository;
+using System.Data;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
+using IXRARIO.WEB.Form.Report.Dataset;
+
+namespace IXRARIO.WEB.Form.Report.Controller
+{
+    public partial class PurchaseReport : System.Web.UI.Page
+    {
+        IReportRepository objRepository;
+        string script = string.Empty;
+        string SystemUId = string.Empty;
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+            if (Session["SystemUId"] == null) { Response.Redirect("~/login.aspx"); } else { SystemUId = Session["SystemUId"].ToString(); }
+            if (!Page.IsPostBack)
+            {
+                PopulatedSupplierList();
+            }
+
+        }
+        private void PopulatedSupplierList()
+        {
+            DataTable objData = new SupplierRepository().GetDataTable("");
+            ddlSupplierlist.DataSource = objData;
+            ddlSupplierlist.DataTextField = "Name";
+            ddlSupplierlist.DataValueField = "ID";
+            ddlSupplierlist.DataBind();
+            ddlSupplierlist.Items.Insert(0, new ListItem("All", "0"));
+            ddlSupplierlist.SelectedIndex = 0;
+        }
+        private bool IsValidForAction()
+        {
+
+            if (string.IsNullOrEmpty(txtStartDate.Text)) { script = "please select start date!"; ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true); return false; }
+            if (string.IsNullOrEmpty(txtEndDate.Text)) { script = "please select end date!"; ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true); return false; }
+            if (DateTime.Parse(txtStartDate.Text) > DateTime.Parse(txtEndDate.Text)) { script = "start date must be less than end date!"; ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true); return false; }
+
+            return true;
+        }
+        protected void btnPreview_Click(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                ReportDocument rptDocument = new ReportDocument();
+                DataTable objData = new DataTable();
+                string fileName = string.Empty;
+
+                objRepository = new ReportRepository();
+
+                if (ddlReportType.SelectedIndex > 0)
+                {
+                    if (IsValidForAction() == true)
+                    {
+                        ReportParameter reportParam = new ReportParameter()
+                        {
+                            SupplierId = ddlSupplierlist.SelectedValue.ToString(),
+                            StartDate = txtStartDate.Text.ToString().Trim(),
+                            EndDate = txtEndDate.Text.ToString().Trim()
+                        };
+
+                        if (ddlReportType.SelectedValue == "2")
+                        {
+                            objData = objRepository.GetPurchaseSummary(txtChalanNo.Text.Trim(), reportParam.SupplierId, reportParam.StartDate, reportParam.EndDate);
+
+                            rptDocument.Load(Server.MapPath("~/Form/Report/Creport/CRPurchaseSummary.rpt"));
+                            fileName = "_PurchaseSummary_";
+                        }
+                        else
+                        {
+                            objData = objRepository.GetPurchaseDetail(txtChalanNo.Text.Trim(), reportParam.SupplierId, reportParam.StartDate, reportParam.EndDate);
+
+                            rptDocument.Load(Server.MapPath("~/Form/Report/Creport/CRPurchaseDetail.rpt"));
+                            fileName = "_PurchaseDetail_";
+                        }
+                    }
+                }
+                else
+                {
+                    script = "Report Under Constraction!";
+                    ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
+                    return;
+                }
+                if (objData.Rows.Count > 0)
+                {
+                    var companyObj = new CompanyRepository().GetByID(1);
+
+                    rptDocument.SetDataSource(objData);
+                    rptDocument.SetParameterValue("@Company", companyObj.Name);
+                    rptDocument.SetParameterValue("@Address", companyObj.Address);
+                    rptDocument.SetParameterValue("@Email", companyObj.Email);
+                    rptDocument.SetParameterValue("@Mobile", companyObj.Mobile);
+                    rptDocument.SetParameterValue("@Supplier", ddlSupplierlist.SelectedItem.ToString());
+                    rptDocument.SetParameterValue("@StartDate", txtStartDate.Text);
+                    rptDocument.SetParameterValue("@EndDate", txtEndDate.Text);
+                    rptDocument.SetParameterValue("@PrintBy", Session["UserFullName"].ToString());
+
+                    string reportFileName = SystemUId + fileName + DateTime.Now.ToString("yyyy-MM-dd-HHmmssfff") + ".pdf";
+                    string filePath = Server.MapPath("~/RDownload/") + reportFileName;
+
+                    rptDocument.ExportToDisk(ExportFormatType.PortableDocFormat, filePath);
+
+                    string popupName = "popUp";
+                    string featuresPanel = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    string JavaScriptFunction = "var popup=window.open('FormShowReport.aspx?pdfPath=" + filePath.Replace("\\", "/") + "','" + popupName + "','" + featuresPanel + "')";
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", JavaScriptFunction, true);
+
+                    rptDocument.Close();
+                    rptDocument.Dispose();
+                }
+                else
+                {
+                    ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('No Data Found!');", true);
+                }
+            }
+            catch (Exception ex)
+            {
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
+                ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+        }
+
+
+        protected void btnRefresh_Click(object sender, EventArgs e)
+        {
+            Response.Redirect(Request.RawUrl);
+        }
+        protected void ddlReportType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (ddlReportType.SelectedIndex > 0)
+            {
+                txtStartDate.Enabled = true;
+                txtEndDate.Enabled = true;
+                ddlSupplierlist.Enabled = true;
+            }
+            else
+            {
+                txtStartDate.Enabled = false;
+                txtEndDate.Enabled = false;
+                ddlSupplierlist.Enabled = false;
+            }
+        }
+    }
+}

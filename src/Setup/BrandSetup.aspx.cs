@@ -1,0 +1,174 @@
+using IXRARIO.DAL;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using IXRARIO.INTERFACE.Interface;
+using IXRARIO.REPOSITORY.Repository;
+using IXRARIO.DAL.Gateway;
+
+namespace IXRARIO.WEB.Form.Setup
+{
+    public partial class BrandSetup : System.Web.UI.Page
+    {
+        private IBrandRepository objRepository;
+        private BrandInfo provider;
+        private Result oResult = new Result();
+        private string script = string.Empty;
+        private string SystemUId = string.Empty;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["SystemUId"] == null)
+            {
+                Response.Redirect("~/login.aspx");
+            }
+            else
+            {
+                SystemUId = Session["SystemUId"].ToString();
+            }
+            if (!Page.IsPostBack)
+            {
+                PopulatedGvList("");
+            }
+        }
+
+        private void PopulatedGvList(string searchText)
+        {
+            objRepository = new BrandRepository();
+            var dtList = objRepository.GetDataTable(searchText);
+            gvList.DataSource = dtList;
+            gvList.DataBind();
+
+            if (dtList != null && dtList.Rows.Count > 0)
+            {
+                var TRow = dtList.Rows.Count.ToString();
+                lblCount.Text = "Total " + TRow + " Row Found";
+            }
+
+        }
+
+        protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gvList.PageIndex = e.NewPageIndex;
+            PopulatedGvList("");
+        }
+
+        private bool IsValidForAction()
+        {
+            if (string.IsNullOrEmpty(txtBrandName.Text))
+            {
+                script = "Please Enter Brand Name!";
+                ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
+                return false;
+            }
+            return true;
+        }
+
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (IsValidForAction())
+                {
+                    provider = new BrandInfo();
+                    provider.BrandName = txtBrandName.Text.Trim();
+                    provider.Status = chkIsActive.Checked == true ? true : false;
+                    provider.CreateBy = SystemUId;
+                    provider.CreateDate = DateTime.Now;
+                    objRepository = new BrandRepository();
+                    oResult = objRepository.Insert(provider);
+                    if (oResult.ResultState)
+                    {
+                        Response.Redirect(Request.RawUrl);
+                    }
+                    else
+                    {
+                        oResult.SqlError = oResult.SqlError.Replace("'"," ");
+                        script = "alert('" + oResult.SqlError + "');";
+                        ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                script = "alert('" + ex.Message + "');";
+                ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
+            }
+        }
+
+
+        protected void btnUpdate_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (IsValidForAction())
+                {
+                    provider = new BrandInfo();
+                    provider.ID = int.Parse(hfId.Value);
+                    provider.BrandName = txtBrandName.Text.Trim();
+                    provider.Status = chkIsActive.Checked == true ? true : false;
+                    provider.CreateBy = SystemUId;
+                    provider.CreateDate = DateTime.Now;
+                    objRepository = new BrandRepository();
+                    oResult = objRepository.Update(provider);
+                    if (oResult.ResultState)
+                    {
+                        Response.Redirect(Request.RawUrl);
+                    }
+                    else
+                    {
+                        script = "alert('" + oResult.SqlError + "');";
+                        ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                script = "alert('" + ex.Message + "');";
+                ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
+            }
+        }
+
+        protected void btnRefresh_Click(object sender, EventArgs e)
+        {
+            Response.Redirect(Request.RawUrl);
+        }
+        protected void btnSelect_Click(object sender, ImageClickEventArgs e)
+        {
+            var row = (GridViewRow)((ImageButton)sender).NamingContainer;
+
+            var id = (Label)row.FindControl("lblID");
+            var pName = (Label)row.FindControl("lblBrandName");
+            var status = (Label)row.FindControl("lblStatus");
+
+            hfId.Value = id.Text;
+            txtBrandName.Text = pName.Text;
+            chkIsActive.Checked = Convert.ToBoolean(status.Text);
+            btnSave.Visible = false;
+            btnUpdate.Visible = true;
+        }
+
+        protected void btnDelete_Click(object sender, ImageClickEventArgs e)
+        {
+            var id = (Label)((GridViewRow)((ImageButton)sender).NamingContainer).FindControl("lblID");
+            if (!string.IsNullOrEmpty(id.Text))
+            {
+                objRepository = new BrandRepository();
+                oResult = objRepository.Delete(int.Parse(id.Text));
+                if (oResult.ResultState)
+                {
+                    Response.Redirect(Request.RawUrl);
+                }
+                else
+                {
+                    script = "alert('" + oResult.SqlError + "');";
+                    ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
+                }
+            }
+        }
+        protected void btnSearch_ServerClick(object sender, EventArgs e)
+        {
+            PopulatedGvList(txtSearch.Text.Trim());
+        }
+    }
+}
