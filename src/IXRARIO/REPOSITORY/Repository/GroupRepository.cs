@@ -1,0 +1,31 @@
+using System;
+using System.Data;
+using IXRARIO.DAL;
+using IXRARIO.DAL.Gateway;
+using IXRARIO.INTERFACE.Interface;
+
+namespace IXRARIO.REPOSITORY.Repository
+{
+    public class GroupRepository : IGroupRepository
+    {
+        public DataTable GetDataTable(string search)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result Insert(GroupInfo provider)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result Update(GroupInfo provider)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result Delete(int id)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

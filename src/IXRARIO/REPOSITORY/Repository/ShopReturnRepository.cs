@@ -1,0 +1,41 @@
+using System;
+using System.Data;
+using IXRARIO.DAL;
+using IXRARIO.DAL.Gateway;
+using IXRARIO.INTERFACE.Interface;
+
+namespace IXRARIO.REPOSITORY.Repository
+{
+    public class ShopReturnRepository : IShopReturnRepository
+    {
+        public Result Insert(ShopReturn provider)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable GetPendingList()
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable GetDetailById(string id)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result ReceivedChalan(int id, string userId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result DeclineChalan(int id, string userId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result DeleteFromDetail(int detailId)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Data;
+using IXRARIO.DAL;
+using IXRARIO.DAL.Gateway;
+using IXRARIO.INTERFACE.Interface;
+
+namespace IXRARIO.REPOSITORY.Repository
+{
+    public class ShopReturnTempRepository : IShopReturnTempRepository
+    {
+        public Result DeleteByUserId(string userId, string branchId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public DataTable GetDataTable(string userId, string branchId)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result Insert(ShopReturnTemp provider)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Result Delete(int id)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
