@@ -200,7 +200,7 @@ namespace IXRARIO.Tests
         /// <summary>A value read straight from the site's database, to check what a page wrote.</summary>
         public static object Scalar(string sql, params object[] args)
         {
-            using (var conn = new MySqlConnection("Server=127.0.0.1;Port=3306;Database=ixrario;User ID=ixrario;Password=ixrario;Convert Zero Datetime=True"))
+            using (var conn = new MySqlConnection(Data.ConnectionString))
             {
                 conn.Open();
                 var cmd = new MySqlCommand(sql, conn);
