@@ -33,14 +33,21 @@ namespace IXRARIO.REPOSITORY.Repository
             throw new NotImplementedException();
         }
 
+        private const string StockSql = "SELECT p.ID, p.ProductName, b.BrandName, g.GroupName, p.BarCode, p.ModelNo, s.BalanceQty, s.CPU, s.RPU"
+            + " FROM ProductInfo p LEFT JOIN BrandInfo b ON b.ID = p.BrandId LEFT JOIN GroupInfo g ON g.ID = p.GroupId";
+
+        /// <summary>The product with the barcode or model no, with its balance in central stock.</summary>
         public DataTable GetProductFromCentralStock(string key)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable(StockSql + " JOIN CentralStock s ON s.ProductId = p.ID"
+                + " WHERE p.BarCode = @Key OR p.ModelNo = @Key ORDER BY p.ID LIMIT 1", "@Key", key);
         }
 
+        /// <summary>The product with the barcode or model no, with its balance in the branch's stock.</summary>
         public DataTable GetProductFromBranchStock(string branchId, string key)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable(StockSql + " JOIN BranchStock s ON s.ProductId = p.ID AND s.BranchId = @BranchId"
+                + " WHERE p.BarCode = @Key OR p.ModelNo = @Key ORDER BY p.ID LIMIT 1", "@BranchId", branchId, "@Key", key);
         }
 
         public ProductInfo GetBySuplierBarcode(int supplierId, string key)
