@@ -50,9 +50,22 @@ namespace IXRARIO.REPOSITORY.Repository
                 + " WHERE p.BarCode = @Key OR p.ModelNo = @Key ORDER BY p.ID LIMIT 1", "@BranchId", branchId, "@Key", key);
         }
 
+        /// <summary>The supplier's product with the barcode or model no, its brand and group filled; null when none.</summary>
         public ProductInfo GetBySuplierBarcode(int supplierId, string key)
         {
-            throw new NotImplementedException();
+            DataTable dt = DbGateway.GetDataTable("SELECT p.*, b.BrandName, g.GroupName FROM ProductInfo p LEFT JOIN BrandInfo b ON b.ID = p.BrandId"
+                + " LEFT JOIN GroupInfo g ON g.ID = p.GroupId WHERE p.SupplierId = @SupplierId AND (p.BarCode = @Key OR p.ModelNo = @Key) ORDER BY p.ID LIMIT 1",
+                "@SupplierId", supplierId, "@Key", key);
+            if (dt.Rows.Count == 0) return null;
+            DataRow r = dt.Rows[0];
+            return new ProductInfo
+            {
+                ID = Convert.ToInt32(r["ID"]), ProductName = r["ProductName"].ToString(), BarCode = r["BarCode"].ToString(), ModelNo = r["ModelNo"].ToString(),
+                GroupId = Convert.ToDecimal(r["GroupId"]), BrandId = Convert.ToDecimal(r["BrandId"]), SupplierId = Convert.ToDecimal(r["SupplierId"]),
+                CPU = Convert.ToDecimal(r["CPU"]), RPU = Convert.ToDecimal(r["RPU"]),
+                BrandInfo = new BrandInfo { ID = Convert.ToInt32(r["BrandId"]), BrandName = r["BrandName"].ToString() },
+                GroupInfo = new GroupInfo { ID = Convert.ToInt32(r["GroupId"]), GroupName = r["GroupName"].ToString() }
+            };
         }
 
         public string GenerateProductBarcode(string groupId)
