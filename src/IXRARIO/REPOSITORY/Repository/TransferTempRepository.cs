@@ -10,22 +10,26 @@ namespace IXRARIO.REPOSITORY.Repository
     {
         public Result DeleteByUserId(string userId, string branchId)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("DELETE FROM TransferTemp WHERE UserId = @UserId AND BranchId = @BranchId", "@UserId", userId, "@BranchId", branchId);
         }
 
         public DataTable GetDataTable(string userId, string branchId)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT ID, ProductId, ProductName, ModelNo, Quantity, CPU, Quantity * CPU AS TotalPrice FROM TransferTemp"
+                + " WHERE UserId = @UserId AND BranchId = @BranchId ORDER BY ID", "@UserId", userId, "@BranchId", branchId);
         }
 
         public Result Insert(TransferTemp provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("INSERT INTO TransferTemp (UserId, BranchId, ProductId, ProductName, ModelNo, Quantity, CPU)"
+                + " VALUES (@UserId, @BranchId, @ProductId, @ProductName, @ModelNo, @Quantity, @CPU)",
+                "@UserId", provider.UserId, "@BranchId", provider.BranchId, "@ProductId", provider.ProductId, "@ProductName", provider.ProductName,
+                "@ModelNo", provider.ModelNo, "@Quantity", provider.Quantity, "@CPU", provider.CPU);
         }
 
         public Result Delete(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("DELETE FROM TransferTemp WHERE ID = @Id", "@Id", id);
         }
     }
 }
