@@ -93,7 +93,9 @@ namespace IXRARIO.Tests
             if (id.StartsWith("__")) return id;
             var node = Doc.DocumentNode.SelectNodes("//*[@name]")?
                 .FirstOrDefault(n => { var nm = n.GetAttributeValue("name", ""); return nm == id || nm.EndsWith("$" + id); });
-            return node == null ? id : node.GetAttributeValue("name", "");
+            if (node != null) return node.GetAttributeValue("name", "");
+            var element = Element(id);   // an HtmlButton renders no name: its id is the name with '_' for '$'
+            return element == null ? id : element.GetAttributeValue("id", "").Replace('_', '$');
         }
 
         public Dictionary<string, string> FormFields()
