@@ -10,22 +10,31 @@ namespace IXRARIO.REPOSITORY.Repository
     {
         public DataTable GetDataTable(string search)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT * FROM BrandInfo WHERE @Search = '' OR BrandName LIKE @Like ORDER BY ID DESC",
+                "@Search", search ?? "", "@Like", "%" + search + "%");
         }
 
         public Result Insert(BrandInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("INSERT INTO BrandInfo (BrandName, Status, CreateBy, CreateDate) VALUES (@BrandName, @Status, @CreateBy, @CreateDate)",
+                "@BrandName", provider.BrandName, "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
         public Result Update(BrandInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("UPDATE BrandInfo SET BrandName = @BrandName, Status = @Status WHERE ID = @Id",
+                "@BrandName", provider.BrandName, "@Status", provider.Status, "@Id", provider.ID);
         }
 
+        /// <summary>Refused while a product still uses it.</summary>
         public Result Delete(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Run(db =>
+            {
+                if (db.Value("SELECT 1 FROM ProductInfo WHERE BrandId = @Id LIMIT 1", "@Id", id) != null)
+                    throw new Exception("Brand is used by products, it cannot be deleted!");
+                db.Exec("DELETE FROM BrandInfo WHERE ID = @Id", "@Id", id);
+            });
         }
     }
 }

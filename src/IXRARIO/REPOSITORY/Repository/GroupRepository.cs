@@ -10,22 +10,36 @@ namespace IXRARIO.REPOSITORY.Repository
     {
         public DataTable GetDataTable(string search)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT * FROM GroupInfo WHERE @Search = '' OR GroupName LIKE @Like OR GroupCode LIKE @Like ORDER BY ID DESC",
+                "@Search", search ?? "", "@Like", "%" + search + "%");
         }
 
         public Result Insert(GroupInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("INSERT INTO GroupInfo (GroupName, GroupCode, DiscountPercent, Status, CreateBy, CreateDate)"
+                + " VALUES (@GroupName, @GroupCode, @DiscountPercent, @Status, @CreateBy, @CreateDate)",
+                "@GroupName", provider.GroupName, "@GroupCode", provider.GroupCode, "@DiscountPercent", provider.DiscountPercent,
+                "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
+        /// <summary>Writes what the page's update sends: name and discount (the code and status stay as they were).</summary>
         public Result Update(GroupInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("UPDATE GroupInfo SET GroupName = @GroupName, DiscountPercent = @DiscountPercent,"
+                + " ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
+                "@GroupName", provider.GroupName, "@DiscountPercent", provider.DiscountPercent,
+                "@ModifyBy", provider.ModifyBy, "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
         }
 
+        /// <summary>Refused while a product still uses it.</summary>
         public Result Delete(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Run(db =>
+            {
+                if (db.Value("SELECT 1 FROM ProductInfo WHERE GroupId = @Id LIMIT 1", "@Id", id) != null)
+                    throw new Exception("Group is used by products, it cannot be deleted!");
+                db.Exec("DELETE FROM GroupInfo WHERE ID = @Id", "@Id", id);
+            });
         }
     }
 }

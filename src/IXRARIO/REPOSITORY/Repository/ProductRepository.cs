@@ -8,29 +8,69 @@ namespace IXRARIO.REPOSITORY.Repository
 {
     public class ProductRepository : IProductRepository
     {
+        private const string ListSql = "SELECT p.*, b.BrandName, g.GroupName, s.Name AS SupplierName FROM ProductInfo p"
+            + " LEFT JOIN BrandInfo b ON b.ID = p.BrandId LEFT JOIN GroupInfo g ON g.ID = p.GroupId LEFT JOIN SupplierInfo s ON s.ID = p.SupplierId";
+
         public DataTable GetDataTable(string search)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable(ListSql + " WHERE @Search = '' OR p.ProductName LIKE @Like OR p.BarCode LIKE @Like OR p.ModelNo LIKE @Like"
+                + " OR b.BrandName LIKE @Like OR g.GroupName LIKE @Like OR s.Name LIKE @Like ORDER BY p.ID DESC",
+                "@Search", search ?? "", "@Like", "%" + search + "%");
+        }
+
+        /// <summary>A bar code is the key that purchases, deliveries and sales look products up by: two products may not share one.</summary>
+        private static void RefuseTakenBarCode(DbGateway db, ProductInfo provider)
+        {
+            if (!string.IsNullOrEmpty(provider.BarCode)
+                && db.Value("SELECT 1 FROM ProductInfo WHERE BarCode = @BarCode AND ID <> @Id LIMIT 1", "@BarCode", provider.BarCode, "@Id", provider.ID) != null)
+                throw new Exception("Bar Code " + provider.BarCode + " is already used by another product!");
         }
 
         public Result Insert(ProductInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Run(db =>
+            {
+                RefuseTakenBarCode(db, provider);
+                db.Exec("INSERT INTO ProductInfo (ProductName, BarCode, ModelNo, GroupId, BrandId, SupplierId, Discount, CPU, RPU, Photo, Status, CreateBy, CreateDate)"
+                    + " VALUES (@ProductName, @BarCode, @ModelNo, @GroupId, @BrandId, @SupplierId, @Discount, @CPU, @RPU, @Photo, @Status, @CreateBy, @CreateDate)",
+                    "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@GroupId", provider.GroupId,
+                    "@BrandId", provider.BrandId, "@SupplierId", provider.SupplierId, "@Discount", provider.Discount, "@CPU", provider.CPU,
+                    "@RPU", provider.RPU, "@Photo", provider.Photo, "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
+            });
         }
 
+        /// <summary>
+        /// Writes what the page's update sends; brand, group, supplier and CPU stay as they were,
+        /// and so does the photo when no new one is given.
+        /// </summary>
         public Result Update(ProductInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Run(db =>
+            {
+                RefuseTakenBarCode(db, provider);
+                db.Exec("UPDATE ProductInfo SET ProductName = @ProductName, BarCode = @BarCode, ModelNo = @ModelNo, Photo = COALESCE(@Photo, Photo),"
+                    + " Discount = @Discount, RPU = @RPU, Status = @Status, ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
+                    "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@Photo", provider.Photo,
+                    "@Discount", provider.Discount, "@RPU", provider.RPU, "@Status", provider.Status, "@ModifyBy", provider.ModifyBy,
+                    "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
+            });
         }
 
+        /// <summary>Refused once the product has been bought or stocked.</summary>
         public Result Delete(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Run(db =>
+            {
+                if (db.Value("SELECT 1 FROM PurchaseTemp WHERE ProductId = @Id UNION ALL SELECT 1 FROM PurchaseDetail WHERE ProductId = @Id"
+                    + " UNION ALL SELECT 1 FROM CentralStock WHERE ProductId = @Id UNION ALL SELECT 1 FROM BranchStock WHERE ProductId = @Id LIMIT 1", "@Id", id) != null)
+                    throw new Exception("Product is in purchases or stock, it cannot be deleted!");
+                db.Exec("DELETE FROM ProductInfo WHERE ID = @Id", "@Id", id);
+            });
         }
 
         public DataTable GetProductByGroupId(string groupId)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT ID, ProductName FROM ProductInfo WHERE @GroupId = '0' OR GroupId = @GroupId ORDER BY ProductName", "@GroupId", groupId);
         }
 
         private const string StockSql = "SELECT p.ID, p.ProductName, b.BrandName, g.GroupName, p.BarCode, p.ModelNo, s.BalanceQty, s.CPU, s.RPU"
@@ -50,14 +90,37 @@ namespace IXRARIO.REPOSITORY.Repository
                 + " WHERE p.BarCode = @Key OR p.ModelNo = @Key ORDER BY p.ID LIMIT 1", "@BranchId", branchId, "@Key", key);
         }
 
+        /// <summary>The supplier's product with the barcode or model no, with its brand and group; null when there is none.</summary>
         public ProductInfo GetBySuplierBarcode(int supplierId, string key)
         {
-            throw new NotImplementedException();
+            DataTable dt = DbGateway.GetDataTable(ListSql + " WHERE p.SupplierId = @SupplierId AND (p.BarCode = @Key OR p.ModelNo = @Key) ORDER BY p.ID LIMIT 1",
+                "@SupplierId", supplierId, "@Key", key);
+            if (dt.Rows.Count == 0) return null;
+            DataRow r = dt.Rows[0];
+            return new ProductInfo
+            {
+                ID = Convert.ToInt32(r["ID"]),
+                ProductName = r["ProductName"].ToString(),
+                BarCode = r["BarCode"].ToString(),
+                ModelNo = r["ModelNo"].ToString(),
+                Photo = r["Photo"].ToString(),
+                GroupId = Convert.ToDecimal(r["GroupId"]),
+                BrandId = Convert.ToDecimal(r["BrandId"]),
+                SupplierId = Convert.ToDecimal(r["SupplierId"]),
+                Discount = Convert.ToDecimal(r["Discount"]),
+                CPU = Convert.ToDecimal(r["CPU"]),
+                RPU = Convert.ToDecimal(r["RPU"]),
+                Status = Convert.ToBoolean(r["Status"]),
+                BrandInfo = new BrandInfo { ID = Convert.ToInt32(r["BrandId"]), BrandName = r["BrandName"].ToString() },
+                GroupInfo = new GroupInfo { ID = Convert.ToInt32(r["GroupId"]), GroupName = r["GroupName"].ToString() }
+            };
         }
 
+        /// <summary>The next bar code of the group: its group code followed by a six-digit serial.</summary>
         public string GenerateProductBarcode(string groupId)
         {
-            throw new NotImplementedException();
+            string groupCode = Convert.ToString(DbGateway.GetValue("SELECT GroupCode FROM GroupInfo WHERE ID = @Id", "@Id", groupId));
+            return new GlobalRepository().GenerateTextCode("ProductInfo", "BarCode", "6", groupCode);
         }
     }
 }

@@ -10,22 +10,35 @@ namespace IXRARIO.REPOSITORY.Repository
     {
         public DataTable GetDataTable(string search)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT * FROM SupplierInfo WHERE @Search = '' OR Name LIKE @Like OR Mobile LIKE @Like"
+                + " OR Email LIKE @Like OR Address LIKE @Like ORDER BY ID DESC", "@Search", search ?? "", "@Like", "%" + search + "%");
         }
 
         public Result Insert(SupplierInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("INSERT INTO SupplierInfo (Name, Mobile, Email, Address, Status, CreateBy, CreateDate)"
+                + " VALUES (@Name, @Mobile, @Email, @Address, @Status, @CreateBy, @CreateDate)",
+                "@Name", provider.Name, "@Mobile", provider.Mobile, "@Email", provider.Email, "@Address", provider.Address,
+                "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
         public Result Update(SupplierInfo provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("UPDATE SupplierInfo SET Name = @Name, Mobile = @Mobile, Email = @Email, Address = @Address,"
+                + " Status = @Status, UpdateBy = @UpdateBy, UpdateDate = @UpdateDate WHERE ID = @Id",
+                "@Name", provider.Name, "@Mobile", provider.Mobile, "@Email", provider.Email, "@Address", provider.Address,
+                "@Status", provider.Status, "@UpdateBy", provider.UpdateBy, "@UpdateDate", provider.UpdateDate, "@Id", provider.ID);
         }
 
+        /// <summary>Refused while a product still uses it.</summary>
         public Result Delete(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Run(db =>
+            {
+                if (db.Value("SELECT 1 FROM ProductInfo WHERE SupplierId = @Id LIMIT 1", "@Id", id) != null)
+                    throw new Exception("Supplier is used by products, it cannot be deleted!");
+                db.Exec("DELETE FROM SupplierInfo WHERE ID = @Id", "@Id", id);
+            });
         }
     }
 }
