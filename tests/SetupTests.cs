@@ -144,6 +144,19 @@ namespace IXRARIO.Tests
             SelectUpdateDelete(site, "ProductSetup_", "ProductInfo", "ProductName", name, "txtProductName", "txtRpu", "175.00");
         }
 
+        [Theory]
+        [InlineData("item.gif", "image/gif", 10, "Invaild Format!")]
+        [InlineData("item.png", "image/png", 1048577, "Image size cannot be more then 1 MB!")]
+        public void RefusedProductPhotoLeavesNoFileNameForSave(string file, string type, int size, string alert)
+        {
+            var site = Site.SignedIn().Get("Setup/ProductSetup_.aspx");
+            site.Files = new Dictionary<string, Tuple<string, byte[], string>> { { "FileUploadPhoto", Tuple.Create(file, new byte[size], type) } };
+            site.Post("btnUpload", Values("txtProductName", Site.Unique("Photo"), "txtModelNo", "M1"));
+            Assert.Equal(alert, site.Alert());
+            Assert.Equal("", site.Value("hfFileName"));
+            Assert.EndsWith("Product/Product.png", site.Element("Imageprd").GetAttributeValue("src", ""));
+        }
+
         /// <summary>A brand, a group and a supplier made through their pages; their ids in that order.</summary>
         private static string[] NewBrandGroupSupplier(Site site, string name)
         {

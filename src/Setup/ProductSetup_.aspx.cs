@@ -428,8 +428,7 @@ namespace IXRARIO.WEB.Form.Setup
                 // lower-cased extension is kept from the client's file name.
                 string NewFileName = Guid.NewGuid().ToString().ToUpper();
                 string fileExtension = Path.GetExtension(FileUploadPhoto.FileName).ToString().ToLower();
-                hfFileName.Value = NewFileName.Trim() + fileExtension.Trim();
-                string fileName = Server.MapPath("~/Product//" + hfFileName.Value);
+                string fileName = Server.MapPath("~/Product//" + NewFileName.Trim() + fileExtension.Trim());
                 try
                 {
                     string conType = FileUploadPhoto.PostedFile.ContentType;
@@ -447,6 +446,7 @@ namespace IXRARIO.WEB.Form.Setup
                             int newWidth = 272;
                             System.Drawing.Image resizedImage = ScaleImage(originalBMP, newWidth);
                             resizedImage.Save(fileName, ImageFormat.Jpeg);
+                            hfFileName.Value = NewFileName.Trim() + fileExtension.Trim();
                             labelPhoto.Text = "Image Uploaded";
                             labelPhoto.ForeColor = Color.ForestGreen;
                             if (!string.IsNullOrEmpty(hfFileName.Value))
