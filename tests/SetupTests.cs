@@ -186,28 +186,5 @@ namespace IXRARIO.Tests
             Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + column + " = @V AND CreateDate >= @S",
                 "@V", string.Format(written, name), "@S", start)));
         }
-
-        [Fact]
-        public void InUseRecordsAndTakenBarCodeAreRefused()
-        {
-            string name = Site.Unique("Used");
-            var site = Site.SignedIn();
-            var lists = NewBrandGroupSupplier(site, name);
-            var product = Values("txtProductName", name, "txtModelNo", name, "txtBarCode", name, "ddlBrandList", lists[0], "ddlGroupList", lists[1], "ddlSupplierList", lists[2]);
-            site.Post("btnSave", product);
-            product["txtProductName"] = name + "Twin";
-            site.Get("Setup/ProductSetup_.aspx").Post("btnSave", product);
-            Assert.Equal("Bar Code " + name + " is already used by another product!", site.Alert());
-            Assert.Equal(0, Count("ProductInfo", "ProductName", name + "Twin"));
-
-            Click(Search(site.Get("Setup/BrandSetup.aspx"), name), name, "btnDelete");
-            Assert.Equal("Brand is used by products, it cannot be deleted!", site.Alert());
-            Assert.Equal(1, Count("BrandInfo", "BrandName", name + " Brand"));
-
-            Data.CentralStock(Convert.ToInt32(Site.Scalar("SELECT ID FROM ProductInfo WHERE ProductName = @N", "@N", name)), 3, 1, 2);
-            Click(Search(site.Get("Setup/ProductSetup_.aspx"), name), name, "btnDelete");
-            Assert.Equal("Product is in purchases or stock, it cannot be deleted!", site.Alert());
-            Assert.Equal(1, Count("ProductInfo", "ProductName", name));
-        }
     }
 }

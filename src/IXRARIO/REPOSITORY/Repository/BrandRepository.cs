@@ -26,15 +26,9 @@ namespace IXRARIO.REPOSITORY.Repository
                 "@BrandName", provider.BrandName, "@Status", provider.Status, "@Id", provider.ID);
         }
 
-        /// <summary>Refused while a product still uses it.</summary>
         public Result Delete(int id)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT 1 FROM ProductInfo WHERE BrandId = @Id LIMIT 1", "@Id", id) != null)
-                    throw new Exception("Brand is used by products, it cannot be deleted!");
-                db.Exec("DELETE FROM BrandInfo WHERE ID = @Id", "@Id", id);
-            });
+            return DbGateway.Execute("DELETE FROM BrandInfo WHERE ID = @Id", "@Id", id);
         }
     }
 }

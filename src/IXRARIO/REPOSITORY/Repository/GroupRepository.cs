@@ -31,15 +31,9 @@ namespace IXRARIO.REPOSITORY.Repository
                 "@ModifyBy", provider.ModifyBy, "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
         }
 
-        /// <summary>Refused while a product still uses it.</summary>
         public Result Delete(int id)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT 1 FROM ProductInfo WHERE GroupId = @Id LIMIT 1", "@Id", id) != null)
-                    throw new Exception("Group is used by products, it cannot be deleted!");
-                db.Exec("DELETE FROM GroupInfo WHERE ID = @Id", "@Id", id);
-            });
+            return DbGateway.Execute("DELETE FROM GroupInfo WHERE ID = @Id", "@Id", id);
         }
     }
 }

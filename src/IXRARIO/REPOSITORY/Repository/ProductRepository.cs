@@ -18,25 +18,13 @@ namespace IXRARIO.REPOSITORY.Repository
                 "@Search", search ?? "", "@Like", "%" + search + "%");
         }
 
-        /// <summary>A bar code is the key that purchases, deliveries and sales look products up by: two products may not share one.</summary>
-        private static void RefuseTakenBarCode(DbGateway db, ProductInfo provider)
-        {
-            if (!string.IsNullOrEmpty(provider.BarCode)
-                && db.Value("SELECT 1 FROM ProductInfo WHERE BarCode = @BarCode AND ID <> @Id LIMIT 1", "@BarCode", provider.BarCode, "@Id", provider.ID) != null)
-                throw new Exception("Bar Code " + provider.BarCode + " is already used by another product!");
-        }
-
         public Result Insert(ProductInfo provider)
         {
-            return DbGateway.Run(db =>
-            {
-                RefuseTakenBarCode(db, provider);
-                db.Exec("INSERT INTO ProductInfo (ProductName, BarCode, ModelNo, GroupId, BrandId, SupplierId, Discount, CPU, RPU, Photo, Status, CreateBy, CreateDate)"
-                    + " VALUES (@ProductName, @BarCode, @ModelNo, @GroupId, @BrandId, @SupplierId, @Discount, @CPU, @RPU, @Photo, @Status, @CreateBy, @CreateDate)",
-                    "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@GroupId", provider.GroupId,
-                    "@BrandId", provider.BrandId, "@SupplierId", provider.SupplierId, "@Discount", provider.Discount, "@CPU", provider.CPU,
-                    "@RPU", provider.RPU, "@Photo", provider.Photo, "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
-            });
+            return DbGateway.Execute("INSERT INTO ProductInfo (ProductName, BarCode, ModelNo, GroupId, BrandId, SupplierId, Discount, CPU, RPU, Photo, Status, CreateBy, CreateDate)"
+                + " VALUES (@ProductName, @BarCode, @ModelNo, @GroupId, @BrandId, @SupplierId, @Discount, @CPU, @RPU, @Photo, @Status, @CreateBy, @CreateDate)",
+                "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@GroupId", provider.GroupId,
+                "@BrandId", provider.BrandId, "@SupplierId", provider.SupplierId, "@Discount", provider.Discount, "@CPU", provider.CPU,
+                "@RPU", provider.RPU, "@Photo", provider.Photo, "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
         /// <summary>
@@ -45,27 +33,16 @@ namespace IXRARIO.REPOSITORY.Repository
         /// </summary>
         public Result Update(ProductInfo provider)
         {
-            return DbGateway.Run(db =>
-            {
-                RefuseTakenBarCode(db, provider);
-                db.Exec("UPDATE ProductInfo SET ProductName = @ProductName, BarCode = @BarCode, ModelNo = @ModelNo, Photo = COALESCE(@Photo, Photo),"
-                    + " Discount = @Discount, RPU = @RPU, Status = @Status, ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
-                    "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@Photo", provider.Photo,
-                    "@Discount", provider.Discount, "@RPU", provider.RPU, "@Status", provider.Status, "@ModifyBy", provider.ModifyBy,
-                    "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
-            });
+            return DbGateway.Execute("UPDATE ProductInfo SET ProductName = @ProductName, BarCode = @BarCode, ModelNo = @ModelNo, Photo = COALESCE(@Photo, Photo),"
+                + " Discount = @Discount, RPU = @RPU, Status = @Status, ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
+                "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@Photo", provider.Photo,
+                "@Discount", provider.Discount, "@RPU", provider.RPU, "@Status", provider.Status, "@ModifyBy", provider.ModifyBy,
+                "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
         }
 
-        /// <summary>Refused once the product has been bought or stocked.</summary>
         public Result Delete(int id)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT 1 FROM PurchaseTemp WHERE ProductId = @Id UNION ALL SELECT 1 FROM PurchaseDetail WHERE ProductId = @Id"
-                    + " UNION ALL SELECT 1 FROM CentralStock WHERE ProductId = @Id UNION ALL SELECT 1 FROM BranchStock WHERE ProductId = @Id LIMIT 1", "@Id", id) != null)
-                    throw new Exception("Product is in purchases or stock, it cannot be deleted!");
-                db.Exec("DELETE FROM ProductInfo WHERE ID = @Id", "@Id", id);
-            });
+            return DbGateway.Execute("DELETE FROM ProductInfo WHERE ID = @Id", "@Id", id);
         }
 
         public DataTable GetProductByGroupId(string groupId)

@@ -30,15 +30,9 @@ namespace IXRARIO.REPOSITORY.Repository
                 "@Status", provider.Status, "@UpdateBy", provider.UpdateBy, "@UpdateDate", provider.UpdateDate, "@Id", provider.ID);
         }
 
-        /// <summary>Refused while a product still uses it.</summary>
         public Result Delete(int id)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT 1 FROM ProductInfo WHERE SupplierId = @Id LIMIT 1", "@Id", id) != null)
-                    throw new Exception("Supplier is used by products, it cannot be deleted!");
-                db.Exec("DELETE FROM SupplierInfo WHERE ID = @Id", "@Id", id);
-            });
+            return DbGateway.Execute("DELETE FROM SupplierInfo WHERE ID = @Id", "@Id", id);
         }
     }
 }
