@@ -80,6 +80,7 @@ namespace IXRARIO.WEB.Form.Admin
             txtUserId.Text = lblUserId.Text;
             txtUserFullName.Text = lblFullName.Text;
             txtMobileNo.Text = lblMobileNo.Text;
+            txtEmail.Text = lblEmail.Text;
             ddlBranchList.SelectedValue = lblBranchId.Text;
             chkIsActive.Checked = Convert.ToBoolean(lblStatus.Text);
             txtUserId.Enabled = false;

@@ -10,22 +10,28 @@ namespace IXRARIO.REPOSITORY.Repository
     {
         public DataTable GetAll()
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT * FROM ApiConfigaration ORDER BY ID");
         }
 
         public Result Insert(ApiConfigaration provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("INSERT INTO ApiConfigaration (ApiUrl, ApiKey, SenderId, Type, Status, CreateBy, CreateDate)"
+                + " VALUES (@ApiUrl, @ApiKey, @SenderId, @Type, @Status, @CreateBy, @CreateDate)",
+                "@ApiUrl", provider.ApiUrl, "@ApiKey", provider.ApiKey, "@SenderId", provider.SenderId, "@Type", provider.Type,
+                "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
         public Result Update(ApiConfigaration provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("UPDATE ApiConfigaration SET ApiUrl = @ApiUrl, ApiKey = @ApiKey, SenderId = @SenderId, Type = @Type,"
+                + " Status = @Status WHERE ID = @Id",
+                "@ApiUrl", provider.ApiUrl, "@ApiKey", provider.ApiKey, "@SenderId", provider.SenderId, "@Type", provider.Type,
+                "@Status", provider.Status, "@Id", provider.ID);
         }
 
         public Result Delete(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("DELETE FROM ApiConfigaration WHERE ID = @Id", "@Id", id);
         }
     }
 }

@@ -40,22 +40,27 @@ namespace IXRARIO.REPOSITORY.Repository
             };
         }
 
+        /// <summary>The page gives no code: a new branch is coded "BR" + its ID.</summary>
         public Result Insert(BranchProfile provider)
         {
-            return DbGateway.Execute("INSERT INTO BranchProfile (BranchName, BranchCode, Email, ContactNo, Address, OpeningDate, Status, CreateBy, CreateDate)"
-                + " VALUES (@BranchName, @BranchCode, @Email, @ContactNo, @Address, @OpeningDate, @Status, @CreateBy, @CreateDate)",
-                "@BranchName", provider.BranchName, "@BranchCode", provider.BranchCode, "@Email", provider.Email,
-                "@ContactNo", provider.ContactNo, "@Address", provider.Address, "@OpeningDate", provider.OpeningDate,
-                "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
+            return DbGateway.Run(db =>
+            {
+                long id = db.InsertId("INSERT INTO BranchProfile (BranchName, BranchCode, Email, ContactNo, Address, OpeningDate, Status, CreateBy, CreateDate)"
+                    + " VALUES (@BranchName, @BranchCode, @Email, @ContactNo, @Address, @OpeningDate, @Status, @CreateBy, @CreateDate)",
+                    "@BranchName", provider.BranchName, "@BranchCode", Guid.NewGuid().ToString("N").Substring(0, 20), "@Email", provider.Email,
+                    "@ContactNo", provider.ContactNo, "@Address", provider.Address, "@OpeningDate", provider.OpeningDate,
+                    "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
+                db.Exec("UPDATE BranchProfile SET BranchCode = CONCAT('BR', LPAD(ID, 3, '0')) WHERE ID = @Id", "@Id", id);
+            });
         }
 
+        /// <summary>The code and the opening date stay as they are (the page sends neither).</summary>
         public Result Update(BranchProfile provider)
         {
-            return DbGateway.Execute("UPDATE BranchProfile SET BranchName = @BranchName, BranchCode = @BranchCode, Email = @Email,"
-                + " ContactNo = @ContactNo, Address = @Address, OpeningDate = @OpeningDate, Status = @Status WHERE ID = @Id",
-                "@BranchName", provider.BranchName, "@BranchCode", provider.BranchCode, "@Email", provider.Email,
-                "@ContactNo", provider.ContactNo, "@Address", provider.Address, "@OpeningDate", provider.OpeningDate,
-                "@Status", provider.Status, "@Id", provider.ID);
+            return DbGateway.Execute("UPDATE BranchProfile SET BranchName = @BranchName, Email = @Email, ContactNo = @ContactNo,"
+                + " Address = @Address, Status = @Status WHERE ID = @Id",
+                "@BranchName", provider.BranchName, "@Email", provider.Email, "@ContactNo", provider.ContactNo,
+                "@Address", provider.Address, "@Status", provider.Status, "@Id", provider.ID);
         }
     }
 }

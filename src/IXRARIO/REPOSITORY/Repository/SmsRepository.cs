@@ -10,22 +10,29 @@ namespace IXRARIO.REPOSITORY.Repository
     {
         public DataTable GetSmsTemplate(string search)
         {
-            throw new NotImplementedException();
+            return DbGateway.GetDataTable("SELECT * FROM SmsTemplate WHERE @Search = '' OR Funtion LIKE @Like OR Message LIKE @Like ORDER BY ID",
+                "@Search", search ?? "", "@Like", "%" + search + "%");
         }
 
         public Result InsertSmsTemplate(SmsTemplate provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("INSERT INTO SmsTemplate (Funtion, Parameter, ParameterName, Message, Status, CreateBy, CreateDate)"
+                + " VALUES (@Funtion, @Parameter, @ParameterName, @Message, @Status, @CreateBy, @CreateDate)",
+                "@Funtion", provider.Funtion, "@Parameter", provider.Parameter, "@ParameterName", provider.ParameterName,
+                "@Message", provider.Message, "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
         public Result UpdateSmsTemplate(SmsTemplate provider)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("UPDATE SmsTemplate SET Funtion = @Funtion, Parameter = @Parameter, ParameterName = @ParameterName,"
+                + " Message = @Message, Status = @Status, LastModifyBy = @LastModifyBy, LastModifyDate = NOW() WHERE ID = @Id",
+                "@Funtion", provider.Funtion, "@Parameter", provider.Parameter, "@ParameterName", provider.ParameterName,
+                "@Message", provider.Message, "@Status", provider.Status, "@LastModifyBy", provider.LastModifyBy, "@Id", provider.ID);
         }
 
         public Result DeleteSmsTemplate(int id)
         {
-            throw new NotImplementedException();
+            return DbGateway.Execute("DELETE FROM SmsTemplate WHERE ID = @Id", "@Id", id);
         }
     }
 }
