@@ -5,7 +5,7 @@
     <div class="field"><span class="caption">Opening Date (yyyy-MM-dd)</span><asp:TextBox ID="txtOpeningDate" runat="server" /></div>
     <div class="field"><span class="caption">Contact No</span><asp:TextBox ID="txtMobileNo" runat="server" /></div>
     <div class="field"><span class="caption">Email</span><asp:TextBox ID="txtEmail" runat="server" /></div>
-    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" /></div>
     <div class="field"><span class="caption">Active</span><asp:CheckBox ID="chkIsActive" runat="server" Checked="true" /></div>
     <asp:HiddenField ID="hfId" runat="server" />
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />

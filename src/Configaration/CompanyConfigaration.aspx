@@ -11,7 +11,7 @@
     <div class="field"><span class="caption">Trade License No</span><asp:TextBox ID="txtTradeLicenseNo" runat="server" /></div>
     <div class="field"><span class="caption">Mobile No *</span><asp:TextBox ID="txtMobileNo" runat="server" /></div>
     <div class="field"><span class="caption">Website</span><asp:TextBox ID="txtWebsite" runat="server" /></div>
-    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" /></div>
     <asp:HiddenField ID="hfId" runat="server" />
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
     <asp:Button ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" Visible="false" />

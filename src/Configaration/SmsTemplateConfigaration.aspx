@@ -2,9 +2,9 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <h2>SMS Template Configaration</h2>
     <div class="field"><span class="caption">Function *</span><asp:TextBox ID="txtFunction" runat="server" /></div>
-    <div class="field"><span class="caption">Parameter No *</span><asp:TextBox ID="txtParamaterNo" runat="server" TextMode="Number" /></div>
+    <div class="field"><span class="caption">Parameter No *</span><asp:TextBox ID="txtParamaterNo" runat="server" /></div>
     <div class="field"><span class="caption">Parameter Name</span><asp:TextBox ID="txtParameterName" runat="server" /></div>
-    <div class="field"><span class="caption">Message *</span><asp:TextBox ID="txtMessage" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Message *</span><asp:TextBox ID="txtMessage" runat="server" /></div>
     <div class="field"><span class="caption">Active Status *</span><asp:DropDownList ID="ddlActiveStatus" runat="server">
         <asp:ListItem Value="">Please Select Status</asp:ListItem><asp:ListItem Value="1">Active</asp:ListItem><asp:ListItem Value="0">Inactive</asp:ListItem></asp:DropDownList></div>
     <asp:HiddenField ID="hfId" runat="server" />
