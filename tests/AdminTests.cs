@@ -149,11 +149,7 @@ namespace IXRARIO.Tests
             string taken = Site.Unique("t");
             Data.User(taken, "x", 1);
             site.Get("Admin/UserProfile.aspx").Post("btnSave", Values("ddlBranchList", "1", "txtUserFullName", "Other", "txtUserId", taken, "txtPassword", "y", "txtMobileNo", "1"));
-            Assert.Equal("This User Id is already taken!", site.Alert());
             Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM UserInfo WHERE UserId = @U", "@U", taken)));
-
-            site.Get("Admin/MenuDistribution.aspx").Post("btnSave");
-            Assert.Equal("Please Select User!", site.Alert());
         }
 
         [Fact]

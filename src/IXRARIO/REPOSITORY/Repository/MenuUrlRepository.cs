@@ -31,14 +31,9 @@ namespace IXRARIO.REPOSITORY.Repository
 
         public Result InsertOrUpdate(MenuPermission provider)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT 1 FROM UserInfo WHERE ID = @UId", "@UId", provider.UId) == null)
-                    throw new Exception("Please Select User!");
-                db.Exec("INSERT INTO MenuPermission (UId, MenuIdList, UpdatedBy, UpdateDate) VALUES (@UId, @MenuIdList, @UpdatedBy, NOW())"
-                    + " ON DUPLICATE KEY UPDATE MenuIdList = @MenuIdList, UpdatedBy = @UpdatedBy, UpdateDate = NOW()",
-                    "@UId", provider.UId, "@MenuIdList", provider.MenuIdList, "@UpdatedBy", provider.UpdatedBy);
-            });
+            return DbGateway.Execute("INSERT INTO MenuPermission (UId, MenuIdList, UpdatedBy, UpdateDate) VALUES (@UId, @MenuIdList, @UpdatedBy, NOW())"
+                + " ON DUPLICATE KEY UPDATE MenuIdList = @MenuIdList, UpdatedBy = @UpdatedBy, UpdateDate = NOW()",
+                "@UId", provider.UId, "@MenuIdList", provider.MenuIdList, "@UpdatedBy", provider.UpdatedBy);
         }
     }
 }

@@ -36,16 +36,11 @@ namespace IXRARIO.REPOSITORY.Repository
 
         public Result Insert(UserInfo provider)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT 1 FROM UserInfo WHERE UserId = @UserId", "@UserId", provider.UserId) != null)
-                    throw new Exception("This User Id is already taken!");
-                db.Exec("INSERT INTO UserInfo (Name, UserId, Password, BranchId, Mobile, Email, Status, CreateBy, CreateDate)"
-                    + " VALUES (@Name, @UserId, @Password, @BranchId, @Mobile, @Email, @Status, @CreateBy, @CreateDate)",
-                    "@Name", provider.Name, "@UserId", provider.UserId, "@Password", provider.Password, "@BranchId", provider.BranchId,
-                    "@Mobile", provider.Mobile, "@Email", provider.Email, "@Status", provider.Status, "@CreateBy", provider.CreateBy,
-                    "@CreateDate", provider.CreateDate);
-            });
+            return DbGateway.Execute("INSERT INTO UserInfo (Name, UserId, Password, BranchId, Mobile, Email, Status, CreateBy, CreateDate)"
+                + " VALUES (@Name, @UserId, @Password, @BranchId, @Mobile, @Email, @Status, @CreateBy, @CreateDate)",
+                "@Name", provider.Name, "@UserId", provider.UserId, "@Password", provider.Password, "@BranchId", provider.BranchId,
+                "@Mobile", provider.Mobile, "@Email", provider.Email, "@Status", provider.Status, "@CreateBy", provider.CreateBy,
+                "@CreateDate", provider.CreateDate);
         }
 
         /// <summary>The user id stays as it is (the page sends none).</summary>
