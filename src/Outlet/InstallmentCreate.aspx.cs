@@ -184,6 +184,7 @@ namespace IXRARIO.WEB.Form.Outlet
                     provider.InstallmentSize = int.Parse(txtInstallmentSize.Text);
                     provider.InstallmentAmount = decimal.Parse(txtInstallmentAmount.Text);
                     provider.InstallmentMatureDate = DateTime.Parse(txtEndDate.Text);
+                    provider.InstallmentOpeningDate = DateTime.Parse(txtStartDate.Text);
                     provider.LastPaymentDate = provider.InstallmentOpeningDate;
                     provider.Status = true;
                     provider.CreateBy = Session["SystemUId"].ToString();
