@@ -7,15 +7,15 @@
     <div class="field"><span class="caption">Customer Name</span><asp:TextBox ID="txtCustomerName" runat="server" /></div>
     <div class="field"><span class="caption">Email</span><asp:TextBox ID="txtEmail" runat="server" /></div>
     <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" /></div>
-    <div class="field"><span class="caption">Enquiry Date</span><asp:TextBox ID="txtEnruiryDate" runat="server" /></div>
+    <div class="field"><span class="caption">Enquiry Date (yyyy-mm-dd)</span><asp:TextBox ID="txtEnruiryDate" runat="server" /></div>
     <div class="field"><span class="caption">Marketing Executive</span><asp:DropDownList ID="ddlExcutive" runat="server" /></div>
-    <div class="field"><span class="caption">Alert Date</span><asp:TextBox ID="txtAlertDate" runat="server" /></div>
+    <div class="field"><span class="caption">Alert Date (yyyy-mm-dd)</span><asp:TextBox ID="txtAlertDate" runat="server" /></div>
     <div class="field"><span class="caption">Product</span><asp:TextBox ID="txtProduct" runat="server" /></div>
     <div class="field"><span class="caption">Conversation</span><asp:TextBox ID="txtConversation" runat="server" TextMode="MultiLine" /></div>
     <div class="field"><span class="caption">Active</span><asp:CheckBox ID="chkIsActive" runat="server" Checked="true" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /> <asp:Button ID="btnUpdate" runat="server" Text="Update" Visible="false" OnClick="btnUpdate_Click" />
     <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />
-    <div class="field">From <asp:TextBox ID="txtStartDate" runat="server" /> To <asp:TextBox ID="txtEndDate" runat="server" />
+    <div class="field">From (yyyy-mm-dd) <asp:TextBox ID="txtStartDate" runat="server" /> To <asp:TextBox ID="txtEndDate" runat="server" />
         <asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" runat="server" type="button" onserverclick="btnSearch_ServerClick">Search</button> <asp:Label ID="lblCount" runat="server" /></div>
     <asp:GridView ID="gvList" runat="server" CssClass="grid" AutoGenerateColumns="false" DataKeyNames="ID" AllowPaging="true" PageSize="20"
         OnPageIndexChanging="gvList_PageIndexChanging" OnRowDataBound="gvList_RowDataBound">

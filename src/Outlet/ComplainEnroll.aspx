@@ -3,7 +3,7 @@
 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
     <h2>Complain Enroll</h2>
     <asp:HiddenField ID="hfId" runat="server" /><asp:HiddenField ID="hfCustomerId" runat="server" />
-    <div class="field"><span class="caption">Complain Date</span><asp:TextBox ID="txtComplainDate" runat="server" /></div>
+    <div class="field"><span class="caption">Complain Date (yyyy-mm-dd)</span><asp:TextBox ID="txtComplainDate" runat="server" /></div>
     <div class="field"><span class="caption">Complain No</span><asp:TextBox ID="txtComplainNo" runat="server" /></div>
     <div class="field"><span class="caption">Customer Mobile</span><asp:TextBox ID="txtMobile" runat="server" />
         <button id="btnFindCustomer" runat="server" type="button" onserverclick="btnFindCustomer_ServerClick">Find Customer</button></div>
@@ -11,7 +11,7 @@
     <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" /></div>
     <div class="field"><span class="caption">Invoice No</span><asp:TextBox ID="txtInvoice" runat="server" />
         <button id="btnFindInvoice" runat="server" type="button" onserverclick="btnFindInvoice_ServerClick">Find Invoice</button></div>
-    <div class="field"><span class="caption">Invoice Date</span><asp:TextBox ID="txtInvoiceDate" runat="server" /></div>
+    <div class="field"><span class="caption">Invoice Date (yyyy-mm-dd)</span><asp:TextBox ID="txtInvoiceDate" runat="server" /></div>
     <asp:GridView ID="gvInvoice" runat="server" CssClass="grid" AutoGenerateColumns="false" ShowFooter="true" AllowPaging="true" PageSize="20" OnPageIndexChanging="gvInvoice_PageIndexChanging">
         <Columns>
             <asp:TemplateField><ItemTemplate><asp:ImageButton ID="btnSelect" runat="server" AlternateText="Select" OnClick="btnSelect_Click" /></ItemTemplate></asp:TemplateField>
@@ -32,7 +32,7 @@
     <div id="divService" runat="server" visible="false" class="field"><span class="caption">Solution</span><asp:TextBox ID="txtSolution" runat="server" TextMode="MultiLine" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /> <asp:Button ID="btnUpdate" runat="server" Text="Update" Visible="false" OnClick="btnUpdate_Click" />
     <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />
-    <div class="field">From <asp:TextBox ID="txtStartDate" runat="server" /> To <asp:TextBox ID="txtEndDate" runat="server" />
+    <div class="field">From (yyyy-mm-dd) <asp:TextBox ID="txtStartDate" runat="server" /> To <asp:TextBox ID="txtEndDate" runat="server" />
         <asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" runat="server" type="button" onserverclick="btnSearch_ServerClick">Search</button> <asp:Label ID="lblCount" runat="server" /></div>
     <asp:GridView ID="gvList" runat="server" CssClass="grid" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageIndexChanging="gvList_PageIndexChanging">
         <Columns>

@@ -6,15 +6,15 @@
     <div class="field"><span class="caption">Invoice No</span><asp:TextBox ID="txtInvoiceNo" runat="server" /></div>
     <div class="field"><span class="caption">Customer</span><asp:TextBox ID="txtCustomerName" runat="server" /></div>
     <div class="field"><span class="caption">Mobile</span><asp:TextBox ID="txtMobileNo" runat="server" /></div>
-    <div class="field"><span class="caption">Opening Date</span><asp:TextBox ID="txtStartDate" runat="server" /></div>
-    <div class="field"><span class="caption">Mature Date</span><asp:TextBox ID="txtEndDate" runat="server" /></div>
+    <div class="field"><span class="caption">Opening Date (yyyy-mm-dd)</span><asp:TextBox ID="txtStartDate" runat="server" /></div>
+    <div class="field"><span class="caption">Mature Date (yyyy-mm-dd)</span><asp:TextBox ID="txtEndDate" runat="server" /></div>
     <div class="field"><span class="caption">Bill Amount</span><asp:TextBox ID="txtBillAmount" runat="server" /></div>
     <div class="field"><span class="caption">Paid Amount</span><asp:TextBox ID="txtPaidAmount" runat="server" /></div>
     <div class="field"><span class="caption">Due Amount</span><asp:TextBox ID="txtCreditAmount" runat="server" /></div>
     <div class="field"><span class="caption">Installment Amount</span><asp:TextBox ID="txtInstallmentAmount" runat="server" /></div>
     <div class="field"><span class="caption">Installment Size</span><asp:TextBox ID="txtInstallmentSize" runat="server" /></div>
     <div class="field"><span class="caption">Paid Installments</span><asp:TextBox ID="txtInstallmentPaidNo" runat="server" /></div>
-    <div class="field"><span class="caption">Collection Date</span><asp:TextBox ID="txtCollectionDate" runat="server" /></div>
+    <div class="field"><span class="caption">Collection Date (yyyy-mm-dd)</span><asp:TextBox ID="txtCollectionDate" runat="server" /></div>
     <div class="field"><span class="caption">Collection Amount</span><asp:TextBox ID="txtCollectionAmount" runat="server" /></div>
     <div class="field"><span class="caption">Close Installment</span><asp:CheckBox ID="chkClosing" runat="server" Enabled="false" AutoPostBack="true" OnCheckedChanged="chkClosing_CheckedChanged" /></div>
     <div class="field"><span class="caption">Closing Reason</span><asp:TextBox ID="txtReason" runat="server" Enabled="false" /></div>

@@ -7,12 +7,12 @@
         <button id="btnFind" runat="server" type="button" onserverclick="btnFind_ServerClick">Find</button></div>
     <div class="field"><span class="caption">Branch</span><asp:TextBox ID="txtBranch" runat="server" /><asp:HiddenField ID="hfBranchId" runat="server" /></div>
     <div class="field"><span class="caption">Customer</span><asp:TextBox ID="txtCustomerName" runat="server" Width="400" /><asp:HiddenField ID="hfCustomerId" runat="server" /></div>
-    <div class="field"><span class="caption">Invoice Date</span><asp:TextBox ID="txtInvoiceDate" runat="server" /></div>
+    <div class="field"><span class="caption">Invoice Date (yyyy-mm-dd)</span><asp:TextBox ID="txtInvoiceDate" runat="server" /></div>
     <div class="field"><span class="caption">Bill Amount</span><asp:TextBox ID="txtBillAmount" runat="server" /></div>
     <div class="field"><span class="caption">Paid Amount</span><asp:TextBox ID="txtPaidAmount" runat="server" /></div>
     <div class="field"><span class="caption">Credit Amount</span><asp:TextBox ID="txtCreditAmount" runat="server" /></div>
-    <div class="field"><span class="caption">Opening Date</span><asp:TextBox ID="txtStartDate" runat="server" /></div>
-    <div class="field"><span class="caption">Mature Date</span><asp:TextBox ID="txtEndDate" runat="server" /></div>
+    <div class="field"><span class="caption">Opening Date (yyyy-mm-dd)</span><asp:TextBox ID="txtStartDate" runat="server" /></div>
+    <div class="field"><span class="caption">Mature Date (yyyy-mm-dd)</span><asp:TextBox ID="txtEndDate" runat="server" /></div>
     <div class="field"><span class="caption">Installment Size</span><asp:TextBox ID="txtInstallmentSize" runat="server" /></div>
     <div class="field"><span class="caption">Installment Amount</span><asp:TextBox ID="txtInstallmentAmount" runat="server" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /> <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />

@@ -27,7 +27,7 @@
             <asp:TemplateField><ItemTemplate><asp:ImageButton ID="btnDelete" runat="server" AlternateText="Delete" OnClick="btnDelete_Click" /></ItemTemplate></asp:TemplateField>
         </Columns>
     </asp:GridView>
-    <div class="field"><span class="caption">Sale Date</span><asp:TextBox ID="txtDate" runat="server" /></div>
+    <div class="field"><span class="caption">Sale Date (yyyy-mm-dd)</span><asp:TextBox ID="txtDate" runat="server" /></div>
     <div class="field"><span class="caption">Total Amount</span><asp:TextBox ID="txtTotalAmt" runat="server" /><asp:HiddenField ID="hfTotalCost" runat="server" /></div>
     <div class="field"><span class="caption">Discount Amount</span><asp:TextBox ID="txtDiscountAmt" runat="server" /></div>
     <div class="field"><span class="caption">Net Amount</span><asp:TextBox ID="txtNetAmt" runat="server" /></div>
