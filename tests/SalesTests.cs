@@ -203,7 +203,8 @@ namespace IXRARIO.Tests
             var row = RowWith(site, "gvList", invoice);
             Assert.Contains("150.00", row);  // paid
             Assert.Contains("200.00", row);  // due
-            Assert.Contains("1", row);       // payments made
+            Assert.Equal("1|150.00|2027-01-10|1", Site.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status)"
+                + " FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
             Assert.Contains("2027-01-10", row.Last()); // nested payment
 
             ClickRow(site, "gvList", "btnSelect", invoice);

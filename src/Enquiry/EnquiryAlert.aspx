@@ -34,7 +34,7 @@
             <asp:TemplateField HeaderText="Conversations"><ItemTemplate>
                 <asp:GridView ID="gvDetails" runat="server" CssClass="grid" AutoGenerateColumns="false">
                     <Columns>
-                        <asp:BoundField DataField="CreateDate" HeaderText="Date" />
+                        <asp:BoundField DataField="CreateDate" HeaderText="Date" DataFormatString="{0:yyyy-MM-dd HH:mm}" />
                         <asp:BoundField DataField="SpeechBy" HeaderText="By" />
                         <asp:BoundField DataField="Conversation" HeaderText="Conversation" />
                     </Columns>

@@ -44,7 +44,7 @@
                         <asp:BoundField DataField="ID" HeaderText="ID" />
                         <asp:BoundField DataField="PaymentDate" HeaderText="Payment Date" />
                         <asp:BoundField DataField="CollectedBy" HeaderText="Collected By" />
-                        <asp:BoundField DataField="CreateDate" HeaderText="Entry Date" />
+                        <asp:BoundField DataField="CreateDate" HeaderText="Entry Date" DataFormatString="{0:yyyy-MM-dd HH:mm}" />
                         <asp:BoundField DataField="InstallmentAmount" HeaderText="Amount" />
                     </Columns>
                 </asp:GridView>
