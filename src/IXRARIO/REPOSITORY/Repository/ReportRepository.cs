@@ -20,7 +20,7 @@ namespace IXRARIO.REPOSITORY.Repository
 
         public DataTable GetSaleSummary(string branchId, string invoice, string fromDate, string toDate)
         {
-            return Get("SELECT m.InvoiceNo, " + Day("m.SaleDate") + " SaleDate, b.BranchName, c.Name CustomerName, m.MobileNo, m.TotalSaleAmount, m.TotalDiscAmount,"
+            return Get("SELECT m.InvoiceNo, " + Day("m.SaleDate") + " SaleDate, b.BranchName, c.Name CustomerName, COALESCE(m.MobileNo, c.Mobile) MobileNo, m.TotalSaleAmount, m.TotalDiscAmount,"
                 + " m.NetAmount, m.PaidAmount, m.CreditAmount, m.MOP" + SaleFrom + SaleWhere + " ORDER BY m.SaleDate DESC, m.ID DESC",
                 invoice, "@Branch", branchId, "@From", fromDate, "@To", toDate);
         }
