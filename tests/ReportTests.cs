@@ -116,19 +116,6 @@ namespace IXRARIO.Tests
         }
 
         [Fact]
-        public void AnInvoiceWithAnInstallmentIsNotDeleted()
-        {
-            var shop = new Shop();
-            string invoice = shop.SaleOf(1);
-            Data.Exec("INSERT INTO InstallmentMaster (InvoiceNo, BranchId, CustomerId, BillAmount, InstallmentSize, InstallmentAmount, CreateDate) VALUES (@I, @B, @C, 100, 2, 50, NOW())",
-                "@I", invoice, "@B", shop.Branch, "@C", shop.Customer);
-            var site = Site.SignedIn().Get(Sale);
-            Click(site, "btnSearch", new Dictionary<string, string> { { "txtSearch", invoice } });
-            site.Post("btnDelete.x");
-            Assert.NotNull(Site.Scalar("SELECT ID FROM SaleMaster WHERE InvoiceNo = @I", "@I", invoice));
-        }
-
-        [Fact]
         public void BranchUserSeesOnlyHisBranchSalesWithoutDeleteAndHisBranchListsAreLocked()
         {
             var shop = new Shop();

@@ -105,6 +105,7 @@ namespace IXRARIO.Tests
             {
                 string name = n.GetAttributeValue("name", "");
                 string type = n.GetAttributeValue("type", "text").ToLowerInvariant();
+                if (n.Attributes["disabled"] != null) continue;   // a browser does not post a disabled field
                 if (n.Name == "select")
                 {
                     var opt = n.SelectSingleNode(".//option[@selected]") ?? n.SelectSingleNode(".//option");

@@ -9,8 +9,8 @@
         <div class="field"><span class="caption">Report Type</span><asp:DropDownList ID="ddlSaleInvoiceReportType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlSaleInvoiceReportType_SelectedIndexChanged">
             <asp:ListItem Value="1">Sale Invoice</asp:ListItem><asp:ListItem Value="2">Sale Summary</asp:ListItem><asp:ListItem Value="3">Sale Detail</asp:ListItem></asp:DropDownList></div>
         <div class="field"><span class="caption">Invoice No</span><asp:TextBox ID="txtSaleInvoiceNo" runat="server" /></div>
-        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtSaleInvoiceStartDate" runat="server" TextMode="Date" Enabled="false" /></div>
-        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtSaleInvoiceEndDate" runat="server" TextMode="Date" Enabled="false" /></div>
+        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtSaleInvoiceStartDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
+        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtSaleInvoiceEndDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
         <asp:Button ID="btnSaleInvoicePreview" runat="server" Text="Preview" OnClick="btnSaleInvoicePreview_Click" />
         <asp:Button ID="btnSaleInvoiceRefresh" runat="server" Text="Refresh" OnClick="btnSaleInvoiceRefresh_Click" />
     </ContentTemplate></ajaxToolkit:TabPanel>
@@ -19,8 +19,8 @@
         <div class="field"><span class="caption">Branch</span><asp:DropDownList ID="ddlSaleFilterBranchList" runat="server" /></div>
         <div class="field"><span class="caption">Group</span><asp:DropDownList ID="ddlSaleFilterGroupList" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlSaleFilterGroupList_SelectedIndexChanged" /></div>
         <div class="field"><span class="caption">Product</span><asp:DropDownList ID="ddlSaleFilterProductList" runat="server" /></div>
-        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtSaleFilterSDate" runat="server" TextMode="Date" /></div>
-        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtSaleFilterEDate" runat="server" TextMode="Date" /></div>
+        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtSaleFilterSDate" runat="server" placeholder="yyyy-MM-dd" /></div>
+        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtSaleFilterEDate" runat="server" placeholder="yyyy-MM-dd" /></div>
         <asp:Button ID="btnSaleFilterPreview" runat="server" Text="Preview" OnClick="btnSaleFilterPreview_Click" />
         <asp:Button ID="btnSaleFilterRefresh" runat="server" Text="Refresh" OnClick="btnSaleFilterRefresh_Click" />
     </ContentTemplate></ajaxToolkit:TabPanel>
@@ -51,8 +51,8 @@
             <asp:ListItem Value="1">Transfer Chalan</asp:ListItem><asp:ListItem Value="2">Transfer Summary</asp:ListItem><asp:ListItem Value="3">Transfer Detail</asp:ListItem></asp:DropDownList></div>
         <div class="field"><span class="caption">From Branch</span><asp:DropDownList ID="ddlTransferFromBranchList" runat="server" Enabled="false" /></div>
         <div class="field"><span class="caption">To Branch</span><asp:DropDownList ID="ddlTransferToBranch" runat="server" Enabled="false" /></div>
-        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtTransferStartDate" runat="server" TextMode="Date" Enabled="false" /></div>
-        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtTransferEndDate" runat="server" TextMode="Date" Enabled="false" /></div>
+        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtTransferStartDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
+        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtTransferEndDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
         <div class="field"><span class="caption">Voucher No</span><asp:TextBox ID="txtTransferVoucherNo" runat="server" /></div>
         <asp:Button ID="btnTransferPreview" runat="server" Text="Preview" OnClick="btnTransferPreview_Click" />
         <asp:Button ID="btnTransferRefresh" runat="server" Text="Refresh" OnClick="btnTransferRefresh_Click" />
@@ -63,14 +63,14 @@
             <asp:ListItem Value="1">Return Chalan</asp:ListItem><asp:ListItem Value="2">Return Summary</asp:ListItem><asp:ListItem Value="3">Return Detail</asp:ListItem></asp:DropDownList></div>
         <div class="field"><span class="caption">Chalan No</span><asp:TextBox ID="txtReturnChalanNo" runat="server" /></div>
         <div class="field"><span class="caption">Branch</span><asp:DropDownList ID="ddlReturnBranchList" runat="server" Enabled="false" /></div>
-        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtReturnStartDate" runat="server" TextMode="Date" Enabled="false" /></div>
-        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtReturnEndDate" runat="server" TextMode="Date" Enabled="false" /></div>
+        <div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtReturnStartDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
+        <div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtReturnEndDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
         <asp:Button ID="btnReturnPreview" runat="server" Text="Preview" OnClick="btnReturnPreview_Click" />
         <asp:Button ID="btnReturnRefresh" runat="server" Text="Refresh" OnClick="btnReturnRefresh_Click" />
     </ContentTemplate></ajaxToolkit:TabPanel>
 </ajaxToolkit:TabContainer>
 <h3>Sales</h3>
-<div class="field"><span class="caption">From / To</span><asp:TextBox ID="txtFromDate" runat="server" TextMode="Date" /> <asp:TextBox ID="txtToDate" runat="server" TextMode="Date" /></div>
+<div class="field"><span class="caption">From / To</span><asp:TextBox ID="txtFromDate" runat="server" placeholder="yyyy-MM-dd" /> <asp:TextBox ID="txtToDate" runat="server" placeholder="yyyy-MM-dd" /></div>
 <div class="field"><span class="caption">Search</span><asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" runat="server" type="button" onserverclick="btnSearch_ServerClick">Search</button></div>
 <asp:GridView ID="gvList" runat="server" CssClass="grid" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageIndexChanging="gvList_PageIndexChanging" OnRowDataBound="gvList_RowDataBound">
     <Columns>

@@ -7,8 +7,8 @@
     <asp:ListItem Value="1">Delivery Chalan</asp:ListItem><asp:ListItem Value="2">Delivery Summary</asp:ListItem><asp:ListItem Value="3">Delivery Detail</asp:ListItem></asp:DropDownList></div>
 <div class="field"><span class="caption">Chalan No</span><asp:TextBox ID="txtChalanNo" runat="server" /></div>
 <div class="field"><span class="caption">Branch</span><asp:DropDownList ID="ddlBranchList" runat="server" Enabled="false" /></div>
-<div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtStartDate" runat="server" TextMode="Date" Enabled="false" /></div>
-<div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtEndDate" runat="server" TextMode="Date" Enabled="false" /></div>
+<div class="field"><span class="caption">Start Date</span><asp:TextBox ID="txtStartDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
+<div class="field"><span class="caption">End Date</span><asp:TextBox ID="txtEndDate" runat="server" placeholder="yyyy-MM-dd" Enabled="false" /></div>
 <asp:Button ID="btnPreview" runat="server" Text="Preview" OnClick="btnPreview_Click" />
 <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />
 </ContentTemplate></asp:UpdatePanel>

@@ -4,7 +4,7 @@
 <h2>SMS Register Detail</h2>
 <ajaxToolkit:TabContainer ID="TabContainer" runat="server">
     <ajaxToolkit:TabPanel ID="TabPanelSmsRegister" runat="server" HeaderText="SMS Register"><ContentTemplate>
-        <div class="field"><span class="caption">From / To</span><asp:TextBox ID="txtStartDate" runat="server" TextMode="Date" /> <asp:TextBox ID="txtEndDate" runat="server" TextMode="Date" /></div>
+        <div class="field"><span class="caption">From / To</span><asp:TextBox ID="txtStartDate" runat="server" placeholder="yyyy-MM-dd" /> <asp:TextBox ID="txtEndDate" runat="server" placeholder="yyyy-MM-dd" /></div>
         <div class="field"><span class="caption">Search</span><asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" runat="server" type="button" onserverclick="btnSearch_ServerClick">Search</button></div>
         <asp:GridView ID="gvList" runat="server" CssClass="grid" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageIndexChanging="gvList_PageIndexChanging">
             <Columns>
