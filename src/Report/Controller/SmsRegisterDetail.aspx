@@ -5,7 +5,7 @@
 <ajaxToolkit:TabContainer ID="TabContainer" runat="server">
     <ajaxToolkit:TabPanel ID="TabPanelSmsRegister" runat="server" HeaderText="SMS Register"><ContentTemplate>
         <div class="field"><span class="caption">From / To</span><asp:TextBox ID="txtStartDate" runat="server" placeholder="yyyy-MM-dd" /> <asp:TextBox ID="txtEndDate" runat="server" placeholder="yyyy-MM-dd" /></div>
-        <div class="field"><span class="caption">Search</span><asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" runat="server" type="button" onserverclick="btnSearch_ServerClick">Search</button></div>
+        <div class="field"><span class="caption">Search</span><asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" runat="server" type="button" onserverclick="btnSearch_ServerClick">Search</button> <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" /></div>
         <asp:GridView ID="gvList" runat="server" CssClass="grid" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageIndexChanging="gvList_PageIndexChanging">
             <Columns>
                 <asp:BoundField DataField="SendDate" HeaderText="Date" />
