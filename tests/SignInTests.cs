@@ -15,12 +15,17 @@ namespace IXRARIO.Tests
         }
 
         [Fact]
-        public void WrongPasswordStaysOnLoginWithMessage()
+        public void WrongPasswordOrInactiveUserStaysOnLoginWithMessage()
         {
-            var site = new Site().Get("login.aspx");
-            site.Post("btnLogin", new Dictionary<string, string> { { "txtUserId", "Admin" }, { "txtPassword", "wrong" } });
-            Assert.EndsWith("login.aspx", site.Url);
-            Assert.Equal("Invalid User Id or Password!", site.Text("lblMessage"));
+            string inactive = Site.Unique("off");
+            Data.Exec("UPDATE UserInfo SET Status = 0 WHERE ID = @Id", "@Id", Data.User(inactive, "Right@1", 1));
+            foreach (var pair in new[] { new[] { "Admin", "wrong" }, new[] { inactive, "Right@1" } })
+            {
+                var site = new Site().Get("login.aspx");
+                site.Post("btnLogin", new Dictionary<string, string> { { "txtUserId", pair[0] }, { "txtPassword", pair[1] } });
+                Assert.EndsWith("login.aspx", site.Url);
+                Assert.Equal("Invalid User Id or Password!", site.Text("lblMessage"));
+            }
         }
 
         [Fact]
