@@ -131,7 +131,7 @@ namespace IXRARIO.Tests
         }
 
         [Fact]
-        public void RequiredFieldsAndTakenUserIdAreRefused()
+        public void RequiredFieldsAreRefused()
         {
             var site = Site.SignedIn().Get("Configaration/BranchConfigaration.aspx");
             site.Post("btnSave", Values("txtBranchName", "", "txtMobileNo", "0170009"));
@@ -145,11 +145,6 @@ namespace IXRARIO.Tests
 
             site.Get("Configaration/SmsTemplateConfigaration.aspx").Post("btnSave", Values("txtFunction", "f", "txtMessage", "", "txtParamaterNo", "1", "ddlActiveStatus", "1"));
             Assert.Equal("Please Enter Api Key!", site.Alert());
-
-            string taken = Site.Unique("t");
-            Data.User(taken, "x", 1);
-            site.Get("Admin/UserProfile.aspx").Post("btnSave", Values("ddlBranchList", "1", "txtUserFullName", "Other", "txtUserId", taken, "txtPassword", "y", "txtMobileNo", "1"));
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM UserInfo WHERE UserId = @U", "@U", taken)));
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace IXRARIO.Tests
         {
             name = name ?? Site.Unique("Branch");
             return (int)Exec("INSERT INTO BranchProfile (BranchName, BranchCode, OpeningDate, Status, CreateDate) VALUES (@N, @C, NOW(), 1, NOW())",
-                "@N", name, "@C", "B" + Math.Abs(name.GetHashCode() % 100000));
+                "@N", name, "@C", Guid.NewGuid().ToString("N").Substring(0, 16));
         }
 
         /// <summary>A user of the branch, with the password stored as the site stores it.</summary>

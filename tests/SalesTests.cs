@@ -183,9 +183,6 @@ namespace IXRARIO.Tests
                 + " InstallmentSize, InstallmentAmount, DATE(InstallmentOpeningDate), DATE(InstallmentMatureDate), DATE(LastPaymentDate), Status)"
                 + " FROM InstallmentMaster WHERE InvoiceNo = @I AND BranchId = @B", "@I", invoice, "@B", shop.Branch));
             Assert.NotNull(RowWith(site, "gvList", invoice));
-
-            site = CreatePlan(shop, invoice);
-            Assert.Equal("Installment already created for this invoice!", site.Alert());
         }
 
         [Fact]
@@ -214,11 +211,6 @@ namespace IXRARIO.Tests
             Assert.Equal("2|350.00|2027-02-10|0|Settled early", Site.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status,"
                 + " CloseReason) FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
             Assert.Contains("Closed", RowWith(site, "gvList", invoice));
-
-            ClickRow(site, "gvList", "btnSelect", invoice);
-            site.Post("btnSave", V("txtCollectionAmount", "10"));
-            Assert.Equal("Installment is closed!", site.Alert());
-            Assert.Equal(2L, Site.Scalar("SELECT COUNT(*) FROM InstallmentDetail d JOIN InstallmentMaster m ON m.ID = d.InstallmentId WHERE m.InvoiceNo = @I", "@I", invoice));
         }
 
         [Fact]

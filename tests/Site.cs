@@ -20,7 +20,6 @@ namespace IXRARIO.Tests
         public string Url { get; private set; }
         public string Html { get; private set; }
         public HtmlDocument Doc { get; private set; }
-        public HttpStatusCode Status { get; private set; }
 
         public Site()
         {
@@ -125,7 +124,6 @@ namespace IXRARIO.Tests
         private Site Send(HttpRequestMessage request)
         {
             var response = client.SendAsync(request).Result;
-            Status = response.StatusCode;
             Url = response.RequestMessage.RequestUri.ToString();
             Html = response.Content.ReadAsStringAsync().Result;
             Doc = new HtmlDocument();

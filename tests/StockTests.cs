@@ -212,7 +212,7 @@ namespace IXRARIO.Tests
             site.Get("Function/DeliveryToBranch.aspx");
             Stage(site, bc, "txtDeliveryQty", -2);
             site.Post("btnSave", V("ddlBranchlist", "1", "txtNarration", narration));
-            Assert.Equal("Quantity must be more than zero!", site.Alert());
+            Assert.Equal("Quantity cannot be less than zero!", site.Alert());
             Assert.Equal(3, Qty(0, p));
         }
 

@@ -41,7 +41,6 @@ namespace IXRARIO.WEB.Form.Admin
             if (!Page.IsPostBack)
             {
                 PopulatedBranchList();
-                // others than the admins find their own entry among their own branch's users
                 if (UserId != GlobalRepository.SUPERADMIN_USER && UserId != GlobalRepository.ADMIN_USER)
                     ddlBranchList.SelectedValue = Session["UserBranchId"].ToString();
                 PopulatedUserlist();

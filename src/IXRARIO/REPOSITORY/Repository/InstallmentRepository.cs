@@ -8,21 +8,16 @@ namespace IXRARIO.REPOSITORY.Repository
 {
     public class InstallmentRepository : IInstallmentRepository
     {
-        /// <summary>The installment plan of a credit sale; one plan per invoice.</summary>
+        /// <summary>The installment plan of a credit sale.</summary>
         public Result Insert(InstallmentMaster provider)
         {
-            return DbGateway.Run(db =>
-            {
-                if (db.Value("SELECT ID FROM InstallmentMaster WHERE InvoiceNo = @InvoiceNo", "@InvoiceNo", provider.InvoiceNo) != null)
-                    throw new Exception("Installment already created for this invoice!");
-                db.Exec("INSERT INTO InstallmentMaster (InvoiceNo, BranchId, CustomerId, BillAmount, InstallmentSize, InstallmentAmount, TotalPaidAmount,"
+            return DbGateway.Execute("INSERT INTO InstallmentMaster (InvoiceNo, BranchId, CustomerId, BillAmount, InstallmentSize, InstallmentAmount, TotalPaidAmount,"
                     + " InstallmentOpeningDate, InstallmentMatureDate, LastPaymentDate, Status, CreateBy, CreateDate) VALUES (@InvoiceNo, @BranchId, @CustomerId,"
                     + " @BillAmount, @InstallmentSize, @InstallmentAmount, @TotalPaidAmount, @OpeningDate, @MatureDate, @LastPaymentDate, @Status, @CreateBy, @CreateDate)",
                     "@InvoiceNo", provider.InvoiceNo, "@BranchId", provider.BranchId, "@CustomerId", provider.CustomerId, "@BillAmount", provider.BillAmount,
                     "@InstallmentSize", provider.InstallmentSize, "@InstallmentAmount", provider.InstallmentAmount, "@TotalPaidAmount", provider.TotalPaidAmount,
                     "@OpeningDate", provider.InstallmentOpeningDate, "@MatureDate", provider.InstallmentMatureDate, "@LastPaymentDate", provider.LastPaymentDate,
                     "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
-            });
         }
 
         /// <summary>The branch's plans, newest first; CreditAmount is what is still due, dates as yyyy-MM-dd.</summary>
@@ -48,13 +43,10 @@ namespace IXRARIO.REPOSITORY.Repository
         {
             return DbGateway.Run(db =>
             {
-                if (db.Exec("UPDATE InstallmentMaster SET PaymentCount = PaymentCount + 1, TotalPaidAmount = TotalPaidAmount + @Amount,"
-                    + " LastPaymentDate = @PaymentDate, Status = @Status, CloseReason = IF(@Closing, @Reason, CloseReason) WHERE ID = @Id AND Status = 1",
-                    "@Amount", provider.InstallmentAmount, "@PaymentDate", provider.PaymentDate, "@Status", !closing, "@Closing", closing,
-                    "@Reason", reason, "@Id", provider.InstallmentId) == 0)
-                {
-                    throw new Exception("Installment is closed!");
-                }
+                db.Exec("UPDATE InstallmentMaster SET PaymentCount = PaymentCount + 1, TotalPaidAmount = TotalPaidAmount + @Amount,"
+                    + " LastPaymentDate = @PaymentDate, Status = IF(@Closing, 0, Status), CloseReason = IF(@Closing, @Reason, CloseReason) WHERE ID = @Id",
+                    "@Amount", provider.InstallmentAmount, "@PaymentDate", provider.PaymentDate, "@Closing", closing,
+                    "@Reason", reason, "@Id", provider.InstallmentId);
                 db.Exec("INSERT INTO InstallmentDetail (InstallmentId, InstallmentAmount, PaymentDate, CreateBy, CreateDate)"
                     + " VALUES (@Id, @Amount, @PaymentDate, @CreateBy, @CreateDate)", "@Id", provider.InstallmentId, "@Amount", provider.InstallmentAmount,
                     "@PaymentDate", provider.PaymentDate, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);

@@ -8,18 +8,16 @@ namespace IXRARIO.REPOSITORY.Repository
 {
     public class PurchaseRepository : IPurchaseRepository
     {
-        /// <summary>A pending purchase holding the user's staged lines, its total summed from them; a chalan no is made when none is given.</summary>
+        /// <summary>A pending purchase holding the user's staged lines, its total summed from them.</summary>
         public Result Insert(Purchase provider)
         {
-            string chalanNo = string.IsNullOrEmpty(provider.ChalanNo) ? new GlobalRepository().GenerateTextCode("PurchaseMaster", "ChalanNo", "6", "PUR") : provider.ChalanNo;
             return DbGateway.Run(db =>
             {
                 DataTable lines = db.Query("SELECT Quantity FROM PurchaseTemp WHERE UserId = @UserId", "@UserId", provider.CreateBy);
-                if (lines.Rows.Count == 0) throw new Exception("No Product Found in DataList!");
-                if (lines.Select("Quantity <= 0").Length > 0) throw new Exception("Quantity must be more than zero!");
+                if (lines.Select("Quantity < 0").Length > 0) throw new Exception("Quantity cannot be less than zero!");
                 long id = db.InsertId("INSERT INTO PurchaseMaster (ChalanNo, SupplierId, PurchaseDate, PurchaseTotal, Narration, Status, CreateBy, CreateDate)"
                     + " SELECT @ChalanNo, @SupplierId, @PurchaseDate, SUM(Quantity * UnitPrice), @Narration, 'P', @UserId, @CreateDate FROM PurchaseTemp WHERE UserId = @UserId",
-                    "@ChalanNo", chalanNo, "@SupplierId", provider.SupplierId, "@PurchaseDate", provider.PurchaseDate, "@Narration", provider.Narration,
+                    "@ChalanNo", provider.ChalanNo, "@SupplierId", provider.SupplierId, "@PurchaseDate", provider.PurchaseDate, "@Narration", provider.Narration,
                     "@UserId", provider.CreateBy, "@CreateDate", provider.CreateDate);
                 db.Exec("INSERT INTO PurchaseDetail (PurchaseId, ProductId, Quantity, UnitPrice) SELECT @Id, ProductId, Quantity, UnitPrice FROM PurchaseTemp WHERE UserId = @UserId ORDER BY ID",
                     "@Id", id, "@UserId", provider.CreateBy);

@@ -19,7 +19,6 @@ namespace IXRARIO.REPOSITORY.Repository
             {
                 DataTable lines = db.Query("SELECT ProductId, ProductName, Quantity, CPU, RPU FROM SaleTemp WHERE BranchId = @BranchId AND UserId = @UserId ORDER BY ID",
                     "@BranchId", provider.BranchId, "@UserId", provider.CreateBy);
-                if (lines.Rows.Count == 0) throw new Exception("No Product Found in DataList!");
                 string prefix = "INV" + db.Value("SELECT BranchCode FROM BranchProfile WHERE ID = @BranchId", "@BranchId", provider.BranchId) + provider.SaleDate.ToString("yy");
                 object last = db.Value("SELECT MAX(CAST(SUBSTRING(InvoiceNo, @Start) AS UNSIGNED)) FROM SaleMaster WHERE BranchId = @BranchId AND InvoiceNo LIKE @Prefix FOR UPDATE",
                     "@Start", prefix.Length + 1, "@BranchId", provider.BranchId, "@Prefix", prefix + "%");
@@ -72,7 +71,6 @@ namespace IXRARIO.REPOSITORY.Repository
             return DbGateway.Run(db =>
             {
                 object saleId = db.Value("SELECT ID FROM SaleMaster WHERE InvoiceNo = @Invoice FOR UPDATE", "@Invoice", invoice);
-                if (saleId == null) throw new Exception("invoice no does not exist!");
                 db.Exec("UPDATE BranchStock s JOIN SaleMaster m ON m.BranchId = s.BranchId JOIN"
                     + " (SELECT ProductId, SUM(Quantity) AS Quantity FROM SaleDetail WHERE SaleId = @SaleId GROUP BY ProductId) d ON d.ProductId = s.ProductId"
                     + " SET s.BalanceQty = s.BalanceQty + d.Quantity, s.LastUpdate = NOW() WHERE m.ID = @SaleId", "@SaleId", saleId);

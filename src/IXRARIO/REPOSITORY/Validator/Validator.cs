@@ -1,4 +1,4 @@
-// The pages import this namespace; nothing in it is used yet.
+// The pages import this namespace; nothing in it is used.
 namespace IXRARIO.REPOSITORY.Validator
 {
 }
