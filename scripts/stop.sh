@@ -3,7 +3,11 @@
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN=$ROOT/.run/${1:-${PORT:-8080}}
 for f in "$RUN/nginx.pid.run" "$RUN/fastcgi.pid"; do
-  [ -f "$f" ] && kill "$(cat "$f")" 2>/dev/null
-  rm -f "$f"
+  if [ -f "$f" ]; then
+    pid=$(cat "$f")
+    kill "$pid" 2>/dev/null
+    for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    rm -f "$f"
+  fi
 done
 exit 0

@@ -11,7 +11,7 @@
     <div class="field"><span class="caption">Marketing Executive</span><asp:DropDownList ID="ddlExcutive" runat="server" /></div>
     <div class="field"><span class="caption">Alert Date (yyyy-mm-dd)</span><asp:TextBox ID="txtAlertDate" runat="server" /></div>
     <div class="field"><span class="caption">Product</span><asp:TextBox ID="txtProduct" runat="server" /></div>
-    <div class="field"><span class="caption">Conversation</span><asp:TextBox ID="txtConversation" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Conversation</span><asp:TextBox ID="txtConversation" runat="server" /></div>
     <div class="field"><span class="caption">Active</span><asp:CheckBox ID="chkIsActive" runat="server" Checked="true" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /> <asp:Button ID="btnUpdate" runat="server" Text="Update" Visible="false" OnClick="btnUpdate_Click" />
     <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />

@@ -9,7 +9,7 @@
             <div class="field"><span class="caption">Chalan No</span><asp:TextBox ID="txtPurchaseChalan" runat="server" /></div>
             <div class="field"><span class="caption">Supplier</span><asp:TextBox ID="txtSupplierName" runat="server" /></div>
             <div class="field"><span class="caption">Chalan Total</span><asp:TextBox ID="txtChalanTotal" runat="server" /></div>
-            <div class="field"><span class="caption">Narration</span><asp:TextBox ID="txtNarration" runat="server" TextMode="MultiLine" /></div>
+            <div class="field"><span class="caption">Narration</span><asp:TextBox ID="txtNarration" runat="server" /></div>
             <asp:Button ID="btnApprove" runat="server" Text="Approve" OnClick="btnApprove_Click" />
             <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />
             <asp:Button ID="btnDecline" runat="server" Text="Decline" OnClick="btnDecline_Click" />

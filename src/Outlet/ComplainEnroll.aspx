@@ -28,8 +28,8 @@
     <div class="field"><span class="caption">Status</span><asp:DropDownList ID="ddlStatus" runat="server">
         <asp:ListItem Value="1">Received</asp:ListItem><asp:ListItem Value="2">In Service</asp:ListItem><asp:ListItem Value="3">Solved</asp:ListItem><asp:ListItem Value="4">Delivered</asp:ListItem></asp:DropDownList></div>
     <div class="field"><span class="caption">Remarks</span><asp:TextBox ID="txtRemarks" runat="server" /></div>
-    <div class="field"><span class="caption">Problem</span><asp:TextBox ID="txtProblem" runat="server" TextMode="MultiLine" /></div>
-    <div id="divService" runat="server" visible="false" class="field"><span class="caption">Solution</span><asp:TextBox ID="txtSolution" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Problem</span><asp:TextBox ID="txtProblem" runat="server" /></div>
+    <div id="divService" runat="server" visible="false" class="field"><span class="caption">Solution</span><asp:TextBox ID="txtSolution" runat="server" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /> <asp:Button ID="btnUpdate" runat="server" Text="Update" Visible="false" OnClick="btnUpdate_Click" />
     <asp:Button ID="btnRefresh" runat="server" Text="Refresh" OnClick="btnRefresh_Click" />
     <div class="field">From (yyyy-mm-dd) <asp:TextBox ID="txtStartDate" runat="server" /> To <asp:TextBox ID="txtEndDate" runat="server" />

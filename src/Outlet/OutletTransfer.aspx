@@ -32,7 +32,7 @@
                             <asp:TemplateField><ItemTemplate><asp:ImageButton ID="btnDelete" runat="server" AlternateText="Delete" OnClick="btnDelete_Click" /></ItemTemplate></asp:TemplateField>
                         </Columns>
                     </asp:GridView>
-                    <div class="field"><span class="caption">Narration</span><asp:TextBox ID="txtNarration" runat="server" TextMode="MultiLine" /></div>
+                    <div class="field"><span class="caption">Narration</span><asp:TextBox ID="txtNarration" runat="server" /></div>
                     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
                     <asp:Button ID="btnClear" runat="server" Text="Clear" OnClick="btnClear_Click" />
                     </ContentTemplate>

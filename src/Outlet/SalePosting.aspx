@@ -35,7 +35,7 @@
     <div class="field"><span class="caption">Credit Amount</span><asp:TextBox ID="txtCreditAmt" runat="server" /></div>
     <div class="field"><span class="caption">Payment Type</span><asp:DropDownList ID="ddlPaymentType" runat="server">
         <asp:ListItem>Cash</asp:ListItem><asp:ListItem>Card</asp:ListItem><asp:ListItem>Mobile Banking</asp:ListItem><asp:ListItem>Cheque</asp:ListItem></asp:DropDownList></div>
-    <div class="field"><span class="caption">Narration</span><asp:TextBox ID="txtNarration" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Narration</span><asp:TextBox ID="txtNarration" runat="server" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /> <asp:Button ID="btnClear" runat="server" Text="Clear" OnClick="btnClear_Click" />
 </ContentTemplate></asp:UpdatePanel>
 </asp:Content>

@@ -11,7 +11,7 @@
     <div class="field"><span class="caption">Mobile No</span><asp:TextBox ID="txtMobileNo" runat="server" /></div>
     <div class="field"><span class="caption">National ID</span><asp:TextBox ID="txtNationalId" runat="server" /></div>
     <div class="field"><span class="caption">Email</span><asp:TextBox ID="txtEmail" runat="server" /></div>
-    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" /></div>
     <div class="field"><span class="caption">Photo</span><asp:FileUpload ID="FileUploadPhoto" runat="server" accept="image/*" /> <span id="labelFilename" runat="server"></span></div>
     <div class="field"><span class="caption">Active</span><asp:CheckBox ID="chkIsActive" runat="server" Checked="true" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />

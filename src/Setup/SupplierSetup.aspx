@@ -7,7 +7,7 @@
     <div class="field"><span class="caption">Supplier Name</span><asp:TextBox ID="txtSupplierName" runat="server" /></div>
     <div class="field"><span class="caption">Mobile No</span><asp:TextBox ID="txtMobileNo" runat="server" /></div>
     <div class="field"><span class="caption">Email</span><asp:TextBox ID="txtEmail" runat="server" /></div>
-    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" TextMode="MultiLine" /></div>
+    <div class="field"><span class="caption">Address</span><asp:TextBox ID="txtAddress" runat="server" /></div>
     <div class="field"><span class="caption">Active</span><asp:CheckBox ID="chkIsActive" runat="server" Checked="true" /></div>
     <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
     <asp:Button ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" Visible="false" />
