@@ -25,11 +25,19 @@ namespace IXRARIO.REPOSITORY.Repository
         /// </summary>
         public string GenerateTextCode(string table, string column, string length, string prefix)
         {
-            int size = int.Parse(length);
+            return NextTextCode(DbGateway.GetValue, table, column, int.Parse(length), prefix);
+        }
+
+        /// <summary>
+        /// The same, read through the given query: inside a transaction (db.Value) the rows it reads
+        /// stay locked until the transaction ends, so two saves cannot take one code.
+        /// </summary>
+        internal static string NextTextCode(Func<string, object[], object> value, string table, string column, int size, string prefix)
+        {
             // table and column are the caller's own names, never user input
-            var last = DbGateway.GetValue("SELECT MAX(CAST(SUBSTRING(`" + column + "`, @Start) AS UNSIGNED)) FROM `" + table
-                + "` WHERE `" + column + "` LIKE @Prefix AND CHAR_LENGTH(`" + column + "`) = @Len",
-                "@Start", prefix.Length + 1, "@Prefix", prefix + "%", "@Len", prefix.Length + size);
+            var last = value("SELECT MAX(CAST(SUBSTRING(`" + column + "`, @Start) AS UNSIGNED)) FROM `" + table
+                + "` WHERE `" + column + "` LIKE @Prefix AND CHAR_LENGTH(`" + column + "`) = @Len FOR UPDATE",
+                new object[] { "@Start", prefix.Length + 1, "@Prefix", prefix + "%", "@Len", prefix.Length + size });
             long next = (last == null ? 0 : Convert.ToInt64(last)) + 1;
             return prefix + next.ToString().PadLeft(size, '0');
         }

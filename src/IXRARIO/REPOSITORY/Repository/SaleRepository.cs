@@ -20,9 +20,7 @@ namespace IXRARIO.REPOSITORY.Repository
                 DataTable lines = db.Query("SELECT ProductId, ProductName, Quantity, CPU, RPU FROM SaleTemp WHERE BranchId = @BranchId AND UserId = @UserId ORDER BY ID",
                     "@BranchId", provider.BranchId, "@UserId", provider.CreateBy);
                 string prefix = "INV" + db.Value("SELECT BranchCode FROM BranchProfile WHERE ID = @BranchId", "@BranchId", provider.BranchId) + provider.SaleDate.ToString("yy");
-                object last = db.Value("SELECT MAX(CAST(SUBSTRING(InvoiceNo, @Start) AS UNSIGNED)) FROM SaleMaster WHERE BranchId = @BranchId AND InvoiceNo LIKE @Prefix FOR UPDATE",
-                    "@Start", prefix.Length + 1, "@BranchId", provider.BranchId, "@Prefix", prefix + "%");
-                invoiceNo = prefix + ((last == null ? 0 : Convert.ToInt64(last)) + 1).ToString().PadLeft(6, '0');
+                invoiceNo = GlobalRepository.NextTextCode(db.Value, "SaleMaster", "InvoiceNo", 6, prefix);
                 long saleId = db.InsertId("INSERT INTO SaleMaster (InvoiceNo, BranchId, CustomerId, MobileNo, SaleDate, TotalCostAmount, TotalSaleAmount, TotalDiscAmount,"
                     + " DiscPercent, NetAmount, PaidAmount, CreditAmount, PaymentStatus, MOP, Narration, CreateBy, CreateDate) VALUES (@InvoiceNo, @BranchId, @CustomerId,"
                     + " @MobileNo, @SaleDate, @TotalCostAmount, @TotalSaleAmount, @TotalDiscAmount, @DiscPercent, @NetAmount, @PaidAmount, @CreditAmount, @PaymentStatus,"
