@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static IXRARIO.Tests.Site;
 
 namespace IXRARIO.Tests
 {
     public class AdminTests
     {
-        private static Dictionary<string, string> Values(params string[] pairs)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
-            return d;
-        }
-
         /// <summary>Clicks a button (ImageButton) in the grid row that holds the text.</summary>
         private static Site ClickInRow(Site site, string text, string button)
         {
@@ -39,7 +33,7 @@ namespace IXRARIO.Tests
             string name = Site.Unique("Branch"), renamed = name + "X";
             var site = Site.SignedIn().Get("Configaration/BranchConfigaration.aspx");
             site.Post("btnSave", Values("txtBranchName", name, "txtOpeningDate", "2024-03-05", "txtMobileNo", "0170001", "txtEmail", "b@x.com", "txtAddress", "Road 1"));
-            string code = (string)Site.Scalar("SELECT BranchCode FROM BranchProfile WHERE BranchName = @N", "@N", name);
+            string code = (string)Data.Scalar("SELECT BranchCode FROM BranchProfile WHERE BranchName = @N", "@N", name);
             Assert.Matches("^BR[0-9]{3,}$", code);
 
             site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", name));
@@ -89,7 +83,7 @@ namespace IXRARIO.Tests
 
             ClickInRow(site, url, "btnDelete");
             Assert.Null(Row(site, url));
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM ApiConfigaration WHERE ApiUrl = @U", "@U", url)));
+            Assert.Equal(0L, Convert.ToInt64(Data.Scalar("SELECT COUNT(*) FROM ApiConfigaration WHERE ApiUrl = @U", "@U", url)));
         }
 
         [Fact]
@@ -116,7 +110,7 @@ namespace IXRARIO.Tests
             string userId = Site.Unique("u");
             var site = Site.SignedIn().Get("Admin/UserProfile.aspx");
             site.Post("btnSave", Values("ddlBranchList", branch.ToString(), "txtUserFullName", "Rahim", "txtUserId", userId, "txtPassword", "Pw@1", "txtMobileNo", "0190001", "txtEmail", "r@x.com"));
-            Assert.NotEqual("Pw@1", Site.Scalar("SELECT Password FROM UserInfo WHERE UserId = @U", "@U", userId));
+            Assert.NotEqual("Pw@1", Data.Scalar("SELECT Password FROM UserInfo WHERE UserId = @U", "@U", userId));
             Assert.True(CanSignIn(userId, "Pw@1"));
 
             site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", userId));
@@ -125,7 +119,7 @@ namespace IXRARIO.Tests
             Assert.Equal(branch.ToString(), site.Value("ddlBranchList"));
             site.Post("btnUpdate", Values("ddlBranchList", other.ToString(), "txtUserFullName", "Rahim Uddin", "txtMobileNo", "0190002"));
             site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", userId));
-            Assert.Equal(new[] { userId, "Rahim Uddin", (string)Site.Scalar("SELECT BranchName FROM BranchProfile WHERE ID = @B", "@B", other), "0190002", "r@x.com", "True" },
+            Assert.Equal(new[] { userId, "Rahim Uddin", (string)Data.Scalar("SELECT BranchName FROM BranchProfile WHERE ID = @B", "@B", other), "0190002", "r@x.com", "True" },
                 Row(site, userId).Skip(2));
             Assert.True(CanSignIn(userId, "Pw@1"));
         }
@@ -200,7 +194,7 @@ namespace IXRARIO.Tests
             site.Post("btnClearAll");
             Assert.Empty(ticked());
             site.Post("btnSave", Values(box("11"), "on", box("21"), "on"));
-            Assert.Equal("-1,11,21", Site.Scalar("SELECT MenuIdList FROM MenuPermission WHERE UId = @U", "@U", id));
+            Assert.Equal("-1,11,21", Data.Scalar("SELECT MenuIdList FROM MenuPermission WHERE UId = @U", "@U", id));
 
             chooseUser(site.Get("Admin/MenuDistribution.aspx"));
             Assert.Equal(new[] { "11", "21" }, ticked());

@@ -14,13 +14,23 @@ namespace IXRARIO.Tests
         /// <summary>Runs a statement; returns the id an insert made.</summary>
         public static long Exec(string sql, params object[] args)
         {
+            return Run(sql, args, cmd => { cmd.ExecuteNonQuery(); return cmd.LastInsertedId; });
+        }
+
+        /// <summary>A value read straight from the site's database, to check what a page wrote.</summary>
+        public static object Scalar(string sql, params object[] args)
+        {
+            return Run(sql, args, cmd => { var v = cmd.ExecuteScalar(); return v == DBNull.Value ? null : v; });
+        }
+
+        private static T Run<T>(string sql, object[] args, Func<MySqlCommand, T> work)
+        {
             using (var conn = new MySqlConnection(ConnectionString))
             {
                 conn.Open();
                 var cmd = new MySqlCommand(sql, conn);
                 for (int i = 0; i + 1 < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
-                cmd.ExecuteNonQuery();
-                return cmd.LastInsertedId;
+                return work(cmd);
             }
         }
 

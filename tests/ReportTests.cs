@@ -23,8 +23,8 @@ namespace IXRARIO.Tests
             {
                 Branch = Data.Branch(Tag + " Branch");
                 Product = Data.Product(Item, 80, 100);
-                Group = Convert.ToInt32(Site.Scalar("SELECT GroupId FROM ProductInfo WHERE ID = @P", "@P", Product));
-                Supplier = Convert.ToInt32(Site.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @P", "@P", Product));
+                Group = Convert.ToInt32(Data.Scalar("SELECT GroupId FROM ProductInfo WHERE ID = @P", "@P", Product));
+                Supplier = Convert.ToInt32(Data.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @P", "@P", Product));
                 Customer = Data.Customer(Tag + " Customer", "01" + new Random().Next(100000000, 999999999));
             }
 
@@ -110,9 +110,9 @@ namespace IXRARIO.Tests
             var site = Site.SignedIn().Get(Sale);
             Click(site, "btnSearch", new Dictionary<string, string> { { "txtSearch", invoice } });
             site.Post("btnDelete.x");
-            Assert.Null(Site.Scalar("SELECT ID FROM SaleMaster WHERE InvoiceNo = @I", "@I", invoice));
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM SaleDetail WHERE ProductId = @P", "@P", shop.Product)));
-            Assert.Equal(8, Convert.ToInt32(Site.Scalar("SELECT BalanceQty FROM BranchStock WHERE BranchId = @B AND ProductId = @P", "@B", shop.Branch, "@P", shop.Product)));
+            Assert.Null(Data.Scalar("SELECT ID FROM SaleMaster WHERE InvoiceNo = @I", "@I", invoice));
+            Assert.Equal(0L, Convert.ToInt64(Data.Scalar("SELECT COUNT(*) FROM SaleDetail WHERE ProductId = @P", "@P", shop.Product)));
+            Assert.Equal(8, Convert.ToInt32(Data.Scalar("SELECT BalanceQty FROM BranchStock WHERE BranchId = @B AND ProductId = @P", "@B", shop.Branch, "@P", shop.Product)));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static IXRARIO.Tests.Site;
 
 namespace IXRARIO.Tests
 {
@@ -36,7 +37,7 @@ namespace IXRARIO.Tests
 
             public object Scalar(string sql)
             {
-                return Site.Scalar(sql, "@B", Branch);
+                return Data.Scalar(sql, "@B", Branch);
             }
         }
 
@@ -45,22 +46,15 @@ namespace IXRARIO.Tests
             return "01" + (Math.Abs(Guid.NewGuid().GetHashCode()) % 1000000000).ToString("D9");
         }
 
-        private static Dictionary<string, string> V(params string[] pairs)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
-            return d;
-        }
-
         /// <summary>Puts the lines (barcode or model no, quantity) into the cart of SalePosting.</summary>
         private static Site Cart(Shop shop, bool findCustomer, params string[] lines)
         {
             var site = shop.Site.Get("Outlet/SalePosting.aspx");
-            if (findCustomer) site.Post(Button + "btnFindCustomer", V("txtMobile", shop.Mobile));
+            if (findCustomer) site.Post(Button + "btnFindCustomer", Values("txtMobile", shop.Mobile));
             for (int i = 0; i + 1 < lines.Length; i += 2)
             {
-                site.Post(Button + "btnSearch", V("txtSearch", lines[i]));
-                site.Post("btnAdd", V("txtSaleQty", lines[i + 1]));
+                site.Post(Button + "btnSearch", Values("txtSearch", lines[i]));
+                site.Post("btnAdd", Values("txtSaleQty", lines[i + 1]));
             }
             return site;
         }
@@ -69,7 +63,7 @@ namespace IXRARIO.Tests
         private static string Sell(Shop shop, bool credit)
         {
             var site = Cart(shop, credit, shop.Phone + "-BC", "2", shop.Case + "-M", "3");
-            site.Post("btnSave", V("txtMobile", credit ? site.Value("txtMobile") : NewMobile(), "txtDiscountAmt", "10",
+            site.Post("btnSave", Values("txtMobile", credit ? site.Value("txtMobile") : NewMobile(), "txtDiscountAmt", "10",
                 "txtPaidAmt", credit ? "100" : "350", "txtCreditAmt", credit ? "250" : "0"));
             Assert.Null(site.Alert());
             return (string)shop.Scalar("SELECT InvoiceNo FROM SaleMaster WHERE BranchId = @B ORDER BY ID DESC LIMIT 1");
@@ -108,14 +102,14 @@ namespace IXRARIO.Tests
             Assert.Equal(2, site.Rows("gvList").Count(r => r.Contains(shop.Case) || r.Contains(shop.Phone)));
             Assert.Equal("360", site.Value("txtTotalAmt"));
 
-            site.Post("btnSave", V("txtDiscountAmt", "10", "txtPaidAmt", "100", "txtCreditAmt", "250", "ddlPaymentType", "Card"));
+            site.Post("btnSave", Values("txtDiscountAmt", "10", "txtPaidAmt", "100", "txtCreditAmt", "250", "ddlPaymentType", "Card"));
             Assert.Null(site.Alert());
             string pdf = OpenedPdf(site);
 
-            var sale = Site.Scalar("SELECT CONCAT_WS('|', InvoiceNo, CustomerId = (SELECT ID FROM CustomerInfo WHERE Mobile = @M), MobileNo, TotalSaleAmount,"
+            var sale = Data.Scalar("SELECT CONCAT_WS('|', InvoiceNo, CustomerId = (SELECT ID FROM CustomerInfo WHERE Mobile = @M), MobileNo, TotalSaleAmount,"
                 + " TotalCostAmount, TotalDiscAmount, NetAmount, PaidAmount, CreditAmount, PaymentStatus, MOP) FROM SaleMaster WHERE BranchId = @B",
                 "@B", shop.Branch, "@M", shop.Mobile).ToString().Split('|');
-            string code = Site.Scalar("SELECT BranchCode FROM BranchProfile WHERE ID = @B", "@B", shop.Branch).ToString();
+            string code = Data.Scalar("SELECT BranchCode FROM BranchProfile WHERE ID = @B", "@B", shop.Branch).ToString();
             Assert.Equal("INV" + code + DateTime.Now.ToString("yy") + "000001", sale[0]);
             Assert.Equal(new[] { "1", shop.Mobile, "360.00", "230.00", "10.00", "350.00", "100.00", "250.00", "1", "Card" }, sale.Skip(1));
             Assert.Equal("2,3", shop.Scalar("SELECT GROUP_CONCAT(d.Quantity ORDER BY d.Quantity) FROM SaleDetail d JOIN SaleMaster m ON m.ID = d.SaleId WHERE m.BranchId = @B"));
@@ -140,7 +134,7 @@ namespace IXRARIO.Tests
 
             // two lines each within the balance of 10, together beyond it
             site = Cart(shop, false, shop.Case + "-M", "6", shop.Case + "-BC", "6");
-            var pay = V("txtMobile", NewMobile(), "txtDiscountAmt", "0", "txtPaidAmt", "140", "txtCreditAmt", "100");
+            var pay = Values("txtMobile", NewMobile(), "txtDiscountAmt", "0", "txtPaidAmt", "140", "txtCreditAmt", "100");
             site.Post("btnSave", pay);
             Assert.Equal("Customer must register before credit sale", site.Alert());
             pay["txtPaidAmt"] = "240";
@@ -156,8 +150,8 @@ namespace IXRARIO.Tests
         private static Site CreatePlan(Shop shop, string invoice)
         {
             var site = shop.Site.Get("Outlet/InstallmentCreate.aspx");
-            site.Post(Button + "btnFind", V("txtInvoiceNo", invoice));
-            return site.Post("btnSave", V("txtEndDate", "2027-06-30", "txtInstallmentSize", "5", "txtInstallmentAmount", "50"));
+            site.Post(Button + "btnFind", Values("txtInvoiceNo", invoice));
+            return site.Post("btnSave", Values("txtEndDate", "2027-06-30", "txtInstallmentSize", "5", "txtInstallmentAmount", "50"));
         }
 
         [Fact]
@@ -165,21 +159,21 @@ namespace IXRARIO.Tests
         {
             var shop = new Shop();
             string cash = Sell(shop, false), invoice = Sell(shop, true);
-            var site = shop.Site.Get("Outlet/InstallmentCreate.aspx").Post(Button + "btnFind", V("txtInvoiceNo", cash));
+            var site = shop.Site.Get("Outlet/InstallmentCreate.aspx").Post(Button + "btnFind", Values("txtInvoiceNo", cash));
             Assert.Equal("invoice no does not exist!", site.Alert());
 
             var other = new Shop();
             site = CreatePlan(other, invoice);
             Assert.Equal("Can not Posting Other Branch Sale Voucher", site.Alert());
-            Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
+            Assert.Equal(0L, Data.Scalar("SELECT COUNT(*) FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
 
-            site = shop.Site.Get("Outlet/InstallmentCreate.aspx").Post(Button + "btnFind", V("txtInvoiceNo", invoice));
+            site = shop.Site.Get("Outlet/InstallmentCreate.aspx").Post(Button + "btnFind", Values("txtInvoiceNo", invoice));
             Assert.Equal(new[] { "350.00", "100.00", "250.00", DateTime.Now.ToString("yyyy-MM-dd") },
                 new[] { "txtBillAmount", "txtPaidAmount", "txtCreditAmount", "txtStartDate" }.Select(site.Value));
             Assert.Contains(shop.Customer, site.Value("txtCustomerName"));
-            site.Post("btnSave", V("txtStartDate", "2026-01-15", "txtEndDate", "2027-06-30", "txtInstallmentSize", "5", "txtInstallmentAmount", "50"));
+            site.Post("btnSave", Values("txtStartDate", "2026-01-15", "txtEndDate", "2027-06-30", "txtInstallmentSize", "5", "txtInstallmentAmount", "50"));
             Assert.Null(site.Alert());
-            Assert.Equal("350.00|100.00|5|50.00|2026-01-15|2027-06-30|2026-01-15|1", Site.Scalar("SELECT CONCAT_WS('|', BillAmount, TotalPaidAmount,"
+            Assert.Equal("350.00|100.00|5|50.00|2026-01-15|2027-06-30|2026-01-15|1", Data.Scalar("SELECT CONCAT_WS('|', BillAmount, TotalPaidAmount,"
                 + " InstallmentSize, InstallmentAmount, DATE(InstallmentOpeningDate), DATE(InstallmentMatureDate), DATE(LastPaymentDate), Status)"
                 + " FROM InstallmentMaster WHERE InvoiceNo = @I AND BranchId = @B", "@I", invoice, "@B", shop.Branch));
             Assert.NotNull(RowWith(site, "gvList", invoice));
@@ -195,20 +189,20 @@ namespace IXRARIO.Tests
             ClickRow(site, "gvList", "btnSelect", invoice);
             Assert.Equal("50.00", site.Value("txtCollectionAmount"));
             Assert.Equal("250.00", site.Value("txtCreditAmount"));
-            site.Post("btnSave", V("txtCollectionDate", "2027-01-10"));
+            site.Post("btnSave", Values("txtCollectionDate", "2027-01-10"));
             Assert.Null(site.Alert());
             var row = RowWith(site, "gvList", invoice);
             Assert.Contains("150.00", row);  // paid
             Assert.Contains("200.00", row);  // due
-            Assert.Equal("1|150.00|2027-01-10|1", Site.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status)"
+            Assert.Equal("1|150.00|2027-01-10|1", Data.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status)"
                 + " FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
             Assert.Contains("2027-01-10", row.Last()); // nested payment
 
             ClickRow(site, "gvList", "btnSelect", invoice);
-            site.Post("$chkClosing", V("chkClosing", "on"));
-            site.Post("btnSave", V("txtCollectionDate", "2027-02-10", "txtCollectionAmount", "200", "txtReason", "Settled early"));
+            site.Post("$chkClosing", Values("chkClosing", "on"));
+            site.Post("btnSave", Values("txtCollectionDate", "2027-02-10", "txtCollectionAmount", "200", "txtReason", "Settled early"));
             Assert.Null(site.Alert());
-            Assert.Equal("2|350.00|2027-02-10|0|Settled early", Site.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status,"
+            Assert.Equal("2|350.00|2027-02-10|0|Settled early", Data.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status,"
                 + " CloseReason) FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
             Assert.Contains("Closed", RowWith(site, "gvList", invoice));
         }
@@ -218,30 +212,30 @@ namespace IXRARIO.Tests
         {
             var shop = new Shop();
             string invoice = Sell(shop, false);
-            string prefix = "CMP" + Site.Scalar("SELECT BranchCode FROM BranchProfile WHERE ID = @B", "@B", shop.Branch) + DateTime.Now.ToString("yy");
+            string prefix = "CMP" + Data.Scalar("SELECT BranchCode FROM BranchProfile WHERE ID = @B", "@B", shop.Branch) + DateTime.Now.ToString("yy");
             var site = shop.Site.Get("Outlet/ComplainEnroll.aspx");
             Assert.Equal(prefix + "0001", site.Value("txtComplainNo"));
             foreach (var problem in new[] { "Screen flickers", "Cover cracked" })
             {
-                site.Post(Button + "btnFindCustomer", V("txtMobile", shop.Mobile));
+                site.Post(Button + "btnFindCustomer", Values("txtMobile", shop.Mobile));
                 Assert.Equal(shop.Customer, site.Value("txtCustomerName"));
-                site.Post(Button + "btnFindInvoice", V("txtInvoice", invoice));
+                site.Post(Button + "btnFindInvoice", Values("txtInvoice", invoice));
                 Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), site.Value("txtInvoiceDate"));
                 ClickRow(site, "gvInvoice", "btnSelect", shop.Case);
                 Assert.Equal(new[] { shop.Case, "3", "60.00" }, new[] { "txtProductName", "txtQuantity", "txtNetPrice" }.Select(site.Value));
-                site.Post("btnSave", V("txtProblem", problem));
+                site.Post("btnSave", Values("txtProblem", problem));
                 Assert.Null(site.Alert());
                 Assert.Contains(problem, OpenedPdf(site));
             }
             Assert.Equal(prefix + "0003", site.Value("txtComplainNo"));
-            Assert.Equal("Screen flickers", Site.Scalar("SELECT Problem FROM ComplainRegister WHERE ComplainNo = @N", "@N", prefix + "0001"));
-            Assert.Equal(shop.Case + "|3|60.00|1", Site.Scalar("SELECT CONCAT_WS('|', ProductDetail, Quantity, Price, Status) FROM ComplainRegister WHERE ComplainNo = @N",
+            Assert.Equal("Screen flickers", Data.Scalar("SELECT Problem FROM ComplainRegister WHERE ComplainNo = @N", "@N", prefix + "0001"));
+            Assert.Equal(shop.Case + "|3|60.00|1", Data.Scalar("SELECT CONCAT_WS('|', ProductDetail, Quantity, Price, Status) FROM ComplainRegister WHERE ComplainNo = @N",
                 "@N", prefix + "0002"));
 
             ClickRow(site, "gvList", "btnChoice", prefix + "0002");
-            site.Post("btnUpdate", V("txtRemarks", "Sent to service", "txtSolution", "Cover replaced", "ddlStatus", "3"));
+            site.Post("btnUpdate", Values("txtRemarks", "Sent to service", "txtSolution", "Cover replaced", "ddlStatus", "3"));
             Assert.Null(site.Alert());
-            Assert.Equal("Sent to service|Cover replaced|3", Site.Scalar("SELECT CONCAT_WS('|', Remarks, Solution, Status) FROM ComplainRegister WHERE ComplainNo = @N",
+            Assert.Equal("Sent to service|Cover replaced|3", Data.Scalar("SELECT CONCAT_WS('|', Remarks, Solution, Status) FROM ComplainRegister WHERE ComplainNo = @N",
                 "@N", prefix + "0002"));
             Assert.Contains("Solved", RowWith(site, "gvList", prefix + "0002"));
 
@@ -265,23 +259,23 @@ namespace IXRARIO.Tests
             Assert.DoesNotContain(inactive + " Name", executives.Values);
             string executive = executives.First(o => o.Value == shop.User + " Name").Key;
 
-            site.Post(Button + "btnFindCustomer", V("txtMobile", shop.Mobile));
+            site.Post(Button + "btnFindCustomer", Values("txtMobile", shop.Mobile));
             Assert.Equal(shop.Customer, site.Value("txtCustomerName"));
-            site.Post("btnSave", V("ddlExcutive", executive, "txtAlertDate", DateTime.Now.AddDays(3).ToString("yyyy-MM-dd"),
+            site.Post("btnSave", Values("ddlExcutive", executive, "txtAlertDate", DateTime.Now.AddDays(3).ToString("yyyy-MM-dd"),
                 "txtProduct", "Phone", "txtConversation", "Asked for the price"));
             Assert.Null(site.Alert());
             Assert.Contains("Asked for the price", RowWith(site, "gvList", shop.Customer).Last());
 
             ClickRow(site, "gvList", "btnSelect", shop.Customer);
             Assert.Equal("Asked for the price", site.Value("txtConversation").Trim());
-            site.Post("btnUpdate", V("txtAlertDate", "2027-03-01", "txtProduct", "Phone and case", "txtConversation", "Will visit on Friday"));
+            site.Post("btnUpdate", Values("txtAlertDate", "2027-03-01", "txtProduct", "Phone and case", "txtConversation", "Will visit on Friday"));
             Assert.Null(site.Alert());
             var row = RowWith(site, "gvList", shop.Customer);
             Assert.Contains("2027-03-01", row);
             Assert.Contains("Will visit on Friday", row);
             Assert.Contains("Asked for the price", row.Last());
             Assert.Contains("Will visit on Friday", row.Last());
-            Assert.Equal("Phone and case|2", Site.Scalar("SELECT CONCAT_WS('|', e.Product, COUNT(*)) FROM EnquiryRegister e JOIN EnquirySpeech s ON s.EnquiryId = e.ID"
+            Assert.Equal("Phone and case|2", Data.Scalar("SELECT CONCAT_WS('|', e.Product, COUNT(*)) FROM EnquiryRegister e JOIN EnquirySpeech s ON s.EnquiryId = e.ID"
                 + " JOIN CustomerInfo c ON c.ID = e.CustomerId WHERE c.Mobile = @M GROUP BY e.ID", "@M", shop.Mobile));
         }
 
@@ -290,12 +284,12 @@ namespace IXRARIO.Tests
         {
             string mobile = NewMobile(), name = Site.Unique("Lead");
             var site = Site.SignedIn().Get("Enquiry/EnquiryAlert.aspx");
-            site.Post(Button + "btnFindCustomer", V("txtMobile", mobile));
+            site.Post(Button + "btnFindCustomer", Values("txtMobile", mobile));
             Assert.Equal("customer does not registerd!", site.Alert());
-            site.Post("btnSave", V("txtCustomerName", name, "txtEmail", "lead@example.com", "txtAddress", "Khulna", "ddlExcutive", "1",
+            site.Post("btnSave", Values("txtCustomerName", name, "txtEmail", "lead@example.com", "txtAddress", "Khulna", "ddlExcutive", "1",
                 "txtAlertDate", DateTime.Now.ToString("yyyy-MM-dd"), "txtProduct", "Tablet", "txtConversation", "Wants a demo"));
             Assert.Null(site.Alert());
-            Assert.Equal(name + "|lead@example.com|Khulna|Tablet|Wants a demo", Site.Scalar("SELECT CONCAT_WS('|', c.Name, c.Email, c.Address, e.Product, s.Conversation)"
+            Assert.Equal(name + "|lead@example.com|Khulna|Tablet|Wants a demo", Data.Scalar("SELECT CONCAT_WS('|', c.Name, c.Email, c.Address, e.Product, s.Conversation)"
                 + " FROM CustomerInfo c JOIN EnquiryRegister e ON e.CustomerId = c.ID JOIN EnquirySpeech s ON s.EnquiryId = e.ID WHERE c.Mobile = @M", "@M", mobile));
             Assert.NotNull(RowWith(site, "gvList", name));
         }

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static IXRARIO.Tests.Site;
 
 namespace IXRARIO.Tests
 {
     public class SetupTests
     {
-        private static Dictionary<string, string> Values(params string[] pairs)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
-            return d;
-        }
-
         private static Site Search(Site site, string text)
         {
             return site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", text));
@@ -34,7 +28,7 @@ namespace IXRARIO.Tests
 
         private static long Count(string table, string column, string value)
         {
-            return Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + column + " = @V", "@V", value));
+            return Convert.ToInt64(Data.Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + column + " = @V", "@V", value));
         }
 
         /// <summary>Adds a record through the page's Save, then searches it; the grid then holds only that row.</summary>
@@ -183,7 +177,7 @@ namespace IXRARIO.Tests
             var site = Site.SignedIn().Get("Setup/" + page + ".aspx");
             site.Post("btnSave", Values(fields.Select(f => string.Format(f, name)).ToArray()));
             Assert.Equal(alert, site.Alert());
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + column + " = @V AND CreateDate >= @S",
+            Assert.Equal(0L, Convert.ToInt64(Data.Scalar("SELECT COUNT(*) FROM " + table + " WHERE " + column + " = @V AND CreateDate >= @S",
                 "@V", string.Format(written, name), "@S", start)));
         }
     }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using HtmlAgilityPack;
-using MySqlConnector;
 
 namespace IXRARIO.Tests
 {
@@ -192,23 +191,18 @@ namespace IXRARIO.Tests
             return m.Success ? m.Groups[1].Value : null;
         }
 
+        /// <summary>Form values from name/value pairs: Values("txtName", "x", "txtMobile", "y").</summary>
+        public static Dictionary<string, string> Values(params string[] pairs)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
+            return d;
+        }
+
         /// <summary>A unique text for made-up records.</summary>
         public static string Unique(string prefix)
         {
             return prefix + DateTime.Now.ToString("HHmmss") + new Random().Next(1000, 9999);
-        }
-
-        /// <summary>A value read straight from the site's database, to check what a page wrote.</summary>
-        public static object Scalar(string sql, params object[] args)
-        {
-            using (var conn = new MySqlConnection(Data.ConnectionString))
-            {
-                conn.Open();
-                var cmd = new MySqlCommand(sql, conn);
-                for (int i = 0; i + 1 < args.Length; i += 2) cmd.Parameters.AddWithValue((string)args[i], args[i + 1]);
-                var v = cmd.ExecuteScalar();
-                return v == DBNull.Value ? null : v;
-            }
         }
 
         /// <summary>The text of a PDF, read with pdftotext.</summary>

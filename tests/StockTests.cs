@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static IXRARIO.Tests.Site;
 
 namespace IXRARIO.Tests
 {
@@ -9,24 +10,17 @@ namespace IXRARIO.Tests
     {
         private const string Password = "Stock@123";
 
-        private static Dictionary<string, string> V(params string[] pairs)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
-            return d;
-        }
-
         /// <summary>The balance of central stock (branch 0) or a branch's stock.</summary>
         private static int Qty(int branchId, int productId)
         {
             return Convert.ToInt32((branchId == 0
-                ? Site.Scalar("SELECT BalanceQty FROM CentralStock WHERE ProductId = @P", "@P", productId)
-                : Site.Scalar("SELECT BalanceQty FROM BranchStock WHERE BranchId = @B AND ProductId = @P", "@B", branchId, "@P", productId)) ?? 0);
+                ? Data.Scalar("SELECT BalanceQty FROM CentralStock WHERE ProductId = @P", "@P", productId)
+                : Data.Scalar("SELECT BalanceQty FROM BranchStock WHERE BranchId = @B AND ProductId = @P", "@B", branchId, "@P", productId)) ?? 0);
         }
 
         private static int Id(string sql, string narration)
         {
-            return Convert.ToInt32(Site.Scalar(sql, "@N", narration));
+            return Convert.ToInt32(Data.Scalar(sql, "@N", narration));
         }
 
         /// <summary>A session signed in as a new user of the branch.</summary>
@@ -53,10 +47,9 @@ namespace IXRARIO.Tests
             return site.Post(input.GetAttributeValue("name", "") + ".x");
         }
 
-        /// <summary>Clicks the search button (an HtmlButton: it renders no name, only its id).</summary>
         private static Site Search(Site site, Dictionary<string, string> values)
         {
-            return site.Post("$" + site.Element("btnSearch").Id.Replace('_', '$'), values);
+            return site.Post("$btnSearch", values);
         }
 
         /// <summary>Searches a product on a staging page and adds it with the quantity (and price) given.</summary>
@@ -65,15 +58,15 @@ namespace IXRARIO.Tests
             var values = extra ?? new Dictionary<string, string>();
             values["txtSearch"] = barcode;
             Search(site, values);
-            return site.Post("btnAdd", V(qtyBox, qty.ToString()));
+            return site.Post("btnAdd", Values(qtyBox, qty.ToString()));
         }
 
         private static int PostPurchase(Site site, int supplierId, string narration, params Tuple<string, int>[] lines)
         {
             site.Get("Function/PurchasePosting.aspx");
             foreach (var line in lines)
-                Stage(site, line.Item1, "txtPurchaseQty", line.Item2, V("ddlSupplierlist", supplierId.ToString()));
-            site.Post("btnSave", V("ddlSupplierlist", supplierId.ToString(), "txtNarration", narration, "txtPurchaseChalan", narration));
+                Stage(site, line.Item1, "txtPurchaseQty", line.Item2, Values("ddlSupplierlist", supplierId.ToString()));
+            site.Post("btnSave", Values("ddlSupplierlist", supplierId.ToString(), "txtNarration", narration, "txtPurchaseChalan", narration));
             return Id("SELECT ID FROM PurchaseMaster WHERE Narration = @N", narration);
         }
 
@@ -82,18 +75,18 @@ namespace IXRARIO.Tests
         {
             string bc1, bc2, bc3;
             int p1 = NewProduct(out bc1);
-            int supplier = Convert.ToInt32(Site.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @I", "@I", p1));
+            int supplier = Convert.ToInt32(Data.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @I", "@I", p1));
             NewProduct(out bc2, supplier);
             NewProduct(out bc3);
             var site = Site.SignedIn().Get("Function/PurchasePosting.aspx");
 
-            Search(site, V("ddlSupplierlist", supplier.ToString(), "txtSearch", bc3));
+            Search(site, Values("ddlSupplierlist", supplier.ToString(), "txtSearch", bc3));
             Assert.Equal("product not exist!", site.Alert());
 
-            Search(site, V("txtSearch", bc1 + "-M"));
+            Search(site, Values("txtSearch", bc1 + "-M"));
             Assert.Equal(bc1 + " Item", site.Value("txtProduct"));
             Assert.Equal("100.00", site.Value("txtUnitPrice"));
-            site.Post("btnAdd", V("txtPurchaseQty", "3", "txtUnitPrice", "90"));
+            site.Post("btnAdd", Values("txtPurchaseQty", "3", "txtUnitPrice", "90"));
             Stage(site, bc2, "txtPurchaseQty", 2);
             Stage(site, bc1, "txtPurchaseQty", 7);
             Assert.Equal(3, site.Rows("gvList").Count - 1);
@@ -102,12 +95,12 @@ namespace IXRARIO.Tests
             Assert.Equal(2, site.Rows("gvList").Count - 1);
 
             string narration = Site.Unique("PP");
-            site.Post("btnSave", V("txtNarration", narration, "txtPurchaseChalan", narration));
+            site.Post("btnSave", Values("txtNarration", narration, "txtPurchaseChalan", narration));
             Assert.Null(site.Alert());
             int id = Id("SELECT ID FROM PurchaseMaster WHERE Narration = @N", narration);
-            Assert.Equal("P", Site.Scalar("SELECT Status FROM PurchaseMaster WHERE ID = @I", "@I", id));
-            Assert.Equal(470m, Site.Scalar("SELECT PurchaseTotal FROM PurchaseMaster WHERE ID = @I", "@I", id));
-            Assert.Equal(5m, Convert.ToDecimal(Site.Scalar("SELECT SUM(Quantity) FROM PurchaseDetail WHERE PurchaseId = @I", "@I", id)));
+            Assert.Equal("P", Data.Scalar("SELECT Status FROM PurchaseMaster WHERE ID = @I", "@I", id));
+            Assert.Equal(470m, Data.Scalar("SELECT PurchaseTotal FROM PurchaseMaster WHERE ID = @I", "@I", id));
+            Assert.Equal(5m, Convert.ToDecimal(Data.Scalar("SELECT SUM(Quantity) FROM PurchaseDetail WHERE PurchaseId = @I", "@I", id)));
             Assert.Equal(0, Qty(0, p1));
         }
 
@@ -116,20 +109,20 @@ namespace IXRARIO.Tests
         {
             string bc;
             int p = NewProduct(out bc);
-            int supplier = Convert.ToInt32(Site.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @I", "@I", p));
+            int supplier = Convert.ToInt32(Data.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @I", "@I", p));
             Data.CentralStock(p, 10, 100, 150);
             var site = BranchUser(Data.Branch());
             string narration = Site.Unique("NA");
 
             site.Get("Function/PurchasePosting.aspx");
-            Stage(site, bc, "txtPurchaseQty", 2, V("ddlSupplierlist", supplier.ToString()));
-            site.Post("btnSave", V("ddlSupplierlist", supplier.ToString(), "txtNarration", narration));
+            Stage(site, bc, "txtPurchaseQty", 2, Values("ddlSupplierlist", supplier.ToString()));
+            site.Post("btnSave", Values("ddlSupplierlist", supplier.ToString(), "txtNarration", narration));
             Assert.Equal("Only Admin Can Posting Purchase Chalan!", site.Alert());
-            Assert.Null(Site.Scalar("SELECT ID FROM PurchaseMaster WHERE Narration = @N", "@N", narration));
+            Assert.Null(Data.Scalar("SELECT ID FROM PurchaseMaster WHERE Narration = @N", "@N", narration));
 
             site.Get("Function/DeliveryToBranch.aspx");
             Stage(site, bc, "txtDeliveryQty", 2);
-            site.Post("btnSave", V("ddlBranchlist", "1", "txtNarration", narration));
+            site.Post("btnSave", Values("ddlBranchlist", "1", "txtNarration", narration));
             Assert.Equal("Only Admin Can Posting Delivery Chalan!", site.Alert());
             Assert.Equal(10, Qty(0, p));
         }
@@ -139,7 +132,7 @@ namespace IXRARIO.Tests
         {
             string bc1, bc2;
             int p1 = NewProduct(out bc1);
-            int supplier = Convert.ToInt32(Site.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @I", "@I", p1));
+            int supplier = Convert.ToInt32(Data.Scalar("SELECT SupplierId FROM ProductInfo WHERE ID = @I", "@I", p1));
             int p2 = NewProduct(out bc2, supplier);
             Data.CentralStock(p1, 5, 100, 150);
             var site = Site.SignedIn();
@@ -147,22 +140,22 @@ namespace IXRARIO.Tests
             int declined = PostPurchase(site, supplier, Site.Unique("PD"), Tuple.Create(bc1, 9));
 
             site.Get("Function/PurchaseApprove.aspx");
-            site.Post("$ddlPurchaseChalanList", V("ddlPurchaseChalanList", approved.ToString()));
+            site.Post("$ddlPurchaseChalanList", Values("ddlPurchaseChalanList", approved.ToString()));
             var rows = site.Rows("gvList");
             Assert.Equal(new[] { "Grand Total", "", "10", "1,000.00" }, rows.Last().Skip(6).Take(4));
             Assert.Equal("1000.00", site.Value("txtChalanTotal"));
             Assert.Equal("Total 2 Row Found", site.Text("lblCount"));
             site.Post("btnApprove");
             Assert.Null(site.Alert());
-            Assert.Equal("A", Site.Scalar("SELECT Status FROM PurchaseMaster WHERE ID = @I", "@I", approved));
+            Assert.Equal("A", Data.Scalar("SELECT Status FROM PurchaseMaster WHERE ID = @I", "@I", approved));
             Assert.Equal(9, Qty(0, p1));
             Assert.Equal(6, Qty(0, p2));
-            Assert.Equal(100m, Site.Scalar("SELECT CPU FROM CentralStock WHERE ProductId = @P", "@P", p2));
+            Assert.Equal(100m, Data.Scalar("SELECT CPU FROM CentralStock WHERE ProductId = @P", "@P", p2));
             Assert.DoesNotContain(approved.ToString(), site.Options("ddlPurchaseChalanList").Keys);
 
-            site.Post("$ddlPurchaseChalanList", V("ddlPurchaseChalanList", declined.ToString()));
+            site.Post("$ddlPurchaseChalanList", Values("ddlPurchaseChalanList", declined.ToString()));
             site.Post("btnDecline");
-            Assert.Null(Site.Scalar("SELECT ID FROM PurchaseMaster WHERE ID = @I", "@I", declined));
+            Assert.Null(Data.Scalar("SELECT ID FROM PurchaseMaster WHERE ID = @I", "@I", declined));
             Assert.Equal(9, Qty(0, p1));
         }
 
@@ -180,11 +173,11 @@ namespace IXRARIO.Tests
             Assert.Equal("5", site.Rows("gvList").Last()[4]);
             Click(site, "lblID", site.Rows("gvList")[1][0], "btnDelete");
             string narration = Site.Unique("DL");
-            site.Post("btnSave", V("ddlBranchlist", branch.ToString(), "txtNarration", narration));
+            site.Post("btnSave", Values("ddlBranchlist", branch.ToString(), "txtNarration", narration));
             Assert.Null(site.Alert());
 
             int id = Id("SELECT ID FROM DeliveryMaster WHERE Narration = @N", narration);
-            Assert.StartsWith("DC", (string)Site.Scalar("SELECT ChalanNo FROM DeliveryMaster WHERE ID = @I", "@I", id));
+            Assert.StartsWith("DC", (string)Data.Scalar("SELECT ChalanNo FROM DeliveryMaster WHERE ID = @I", "@I", id));
             Assert.Equal(6, Qty(0, p1));
             Assert.Equal(3, Qty(0, p2));
             Assert.Equal(0, Qty(branch, p1));
@@ -204,14 +197,14 @@ namespace IXRARIO.Tests
             Stage(site, bc, "txtDeliveryQty", 4);
             Data.CentralStock(p, 3, 100, 150);
             string narration = Site.Unique("DX");
-            site.Post("btnSave", V("ddlBranchlist", "1", "txtNarration", narration));
+            site.Post("btnSave", Values("ddlBranchlist", "1", "txtNarration", narration));
             Assert.Equal("Not Sufficient Stock!", site.Alert());
-            Assert.Null(Site.Scalar("SELECT ID FROM DeliveryMaster WHERE Narration = @N", "@N", narration));
+            Assert.Null(Data.Scalar("SELECT ID FROM DeliveryMaster WHERE Narration = @N", "@N", narration));
             Assert.Equal(3, Qty(0, p));
 
             site.Get("Function/DeliveryToBranch.aspx");
             Stage(site, bc, "txtDeliveryQty", -2);
-            site.Post("btnSave", V("ddlBranchlist", "1", "txtNarration", narration));
+            site.Post("btnSave", Values("ddlBranchlist", "1", "txtNarration", narration));
             Assert.Equal("Quantity cannot be less than zero!", site.Alert());
             Assert.Equal(3, Qty(0, p));
         }
@@ -228,13 +221,13 @@ namespace IXRARIO.Tests
             string first = Site.Unique("DR"), second = Site.Unique("DD");
             Stage(admin, bc1, "txtDeliveryQty", 4);
             Stage(admin, bc2, "txtDeliveryQty", 2);
-            admin.Post("btnSave", V("ddlBranchlist", branch.ToString(), "txtNarration", first));
+            admin.Post("btnSave", Values("ddlBranchlist", branch.ToString(), "txtNarration", first));
             Stage(admin, bc1, "txtDeliveryQty", 3);
-            admin.Post("btnSave", V("ddlBranchlist", branch.ToString(), "txtNarration", second));
+            admin.Post("btnSave", Values("ddlBranchlist", branch.ToString(), "txtNarration", second));
             Assert.Equal(3, Qty(0, p1));
             int received = Id("SELECT ID FROM DeliveryMaster WHERE Narration = @N", first);
             int declined = Id("SELECT ID FROM DeliveryMaster WHERE Narration = @N", second);
-            object line = Site.Scalar("SELECT ID FROM DeliveryDetail WHERE DeliveryId = @I AND ProductId = @P", "@I", received, "@P", p2);
+            object line = Data.Scalar("SELECT ID FROM DeliveryDetail WHERE DeliveryId = @I AND ProductId = @P", "@I", received, "@P", p2);
 
             var site = BranchUser(branch).Get("Outlet/OutletReceive.aspx");
             Assert.Equal("Total 2 Row Found", site.Text("lblCount"));
@@ -243,12 +236,12 @@ namespace IXRARIO.Tests
             Click(site, "lblID", received, "btnReceived");
             Assert.Equal(4, Qty(branch, p1));
             Assert.Equal(0, Qty(branch, p2));
-            Assert.Equal(150m, Site.Scalar("SELECT RPU FROM BranchStock WHERE BranchId = @B AND ProductId = @P", "@B", branch, "@P", p1));
+            Assert.Equal(150m, Data.Scalar("SELECT RPU FROM BranchStock WHERE BranchId = @B AND ProductId = @P", "@B", branch, "@P", p1));
             Click(site, "lblID", declined, "btnDecline");
             Assert.Equal(6, Qty(0, p1));
             Assert.Equal(4, Qty(branch, p1));
             Assert.Empty(site.Rows("gvList"));
-            Assert.Equal("D", Site.Scalar("SELECT Status FROM DeliveryMaster WHERE ID = @I", "@I", declined));
+            Assert.Equal("D", Data.Scalar("SELECT Status FROM DeliveryMaster WHERE ID = @I", "@I", declined));
         }
 
         [Fact]
@@ -265,15 +258,15 @@ namespace IXRARIO.Tests
             string first = Site.Unique("RR"), second = Site.Unique("RD");
             Stage(site, bc1, "txtReturnQty", 3);
             Stage(site, bc2, "txtReturnQty", 2);
-            site.Post("btnSave", V("txtNarration", first));
+            site.Post("btnSave", Values("txtNarration", first));
             Assert.Null(site.Alert());
             Stage(site, bc1, "txtReturnQty", 1);
-            site.Post("btnSave", V("txtNarration", second));
+            site.Post("btnSave", Values("txtNarration", second));
             Assert.Equal(4, Qty(branch, p1));
             Assert.Equal(3, Qty(branch, p2));
             int received = Id("SELECT ID FROM ShopReturnMaster WHERE Narration = @N", first);
             int declined = Id("SELECT ID FROM ShopReturnMaster WHERE Narration = @N", second);
-            object line = Site.Scalar("SELECT ID FROM ShopReturnDetail WHERE ReturnId = @I AND ProductId = @P", "@I", received, "@P", p2);
+            object line = Data.Scalar("SELECT ID FROM ShopReturnDetail WHERE ReturnId = @I AND ProductId = @P", "@I", received, "@P", p2);
 
             var admin = Site.SignedIn().Get("Function/BranchReturnReceive.aspx");
             Click(admin, "lblDetailID", line, "btnDelete");
@@ -302,15 +295,15 @@ namespace IXRARIO.Tests
             Stage(site, bc2, "txtDeliveryQty", 7);
             Assert.Equal("Not Sufficient Stock!", site.Alert());
             Stage(site, bc2, "txtDeliveryQty", 3);
-            site.Post("btnSave", V("ddlBranchlist", to.ToString(), "txtNarration", first));
+            site.Post("btnSave", Values("ddlBranchlist", to.ToString(), "txtNarration", first));
             Assert.Null(site.Alert());
             Stage(site, bc1, "txtDeliveryQty", 1);
-            site.Post("btnSave", V("ddlBranchlist", to.ToString(), "txtNarration", second));
+            site.Post("btnSave", Values("ddlBranchlist", to.ToString(), "txtNarration", second));
             Assert.Equal(3, Qty(from, p1));
             Assert.Equal(3, Qty(from, p2));
             int received = Id("SELECT ID FROM TransferMaster WHERE Narration = @N", first);
             int declined = Id("SELECT ID FROM TransferMaster WHERE Narration = @N", second);
-            object line = Site.Scalar("SELECT ID FROM TransferDetail WHERE TransferId = @I AND ProductId = @P", "@I", received, "@P", p2);
+            object line = Data.Scalar("SELECT ID FROM TransferDetail WHERE TransferId = @I AND ProductId = @P", "@I", received, "@P", p2);
 
             var receiver = BranchUser(to).Get("Outlet/OutletTransfer.aspx");
             Assert.Equal("Total 2 Pending Record Found", receiver.Text("lblCount"));
