@@ -184,7 +184,7 @@ namespace IXRARIO.Tests
         }
 
         [Fact]
-        public void ALineLargerThanTheBalanceOrBelowOneIsRefused()
+        public void ALineLargerThanTheBalanceOrBelowZeroIsRefused()
         {
             string bc;
             int p = NewProduct(out bc);
