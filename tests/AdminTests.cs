@@ -44,10 +44,21 @@ namespace IXRARIO.Tests
             Assert.NotNull(site.Element("btnUpdate"));
             Assert.Null(site.Element("btnSave"));
 
-            site.Post("btnUpdate", Values("txtBranchName", renamed, "txtMobileNo", "0170002"));
+            site.Post("btnUpdate", Values("txtBranchName", renamed, "txtMobileNo", "0170002", "txtOpeningDate", "2025-01-31"));
             site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", renamed));
             var row = Row(site, renamed);
-            Assert.Equal(new[] { code, renamed, "2024-03-05", "0170002", "b@x.com", "Road 1", "True" }, row.Skip(2));
+            Assert.Equal(new[] { code, renamed, "2025-01-31", "0170002", "b@x.com", "Road 1", "True" }, row.Skip(2));
+        }
+
+        [Fact]
+        public void BranchSearchIsKeptWhenPaging()
+        {
+            string name = Site.Unique("Paged");
+            for (int i = 0; i < 21; i++) Data.Branch(name + i);
+            var site = Site.SignedIn().Get("Configaration/BranchConfigaration.aspx");
+            site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", name));
+            site.Post("$ctl00$MainContent$gvList", null, "Page$2");
+            Assert.StartsWith(name, site.Rows("gvList").Single(r => r.Count > 1)[3]);
         }
 
         [Fact]
@@ -112,6 +123,8 @@ namespace IXRARIO.Tests
             site.Post("btnSave", Values("ddlBranchList", branch.ToString(), "txtUserFullName", "Rahim", "txtUserId", userId, "txtPassword", "Pw@1", "txtMobileNo", "0190001", "txtEmail", "r@x.com"));
             Assert.NotEqual("Pw@1", Data.Scalar("SELECT Password FROM UserInfo WHERE UserId = @U", "@U", userId));
             Assert.True(CanSignIn(userId, "Pw@1"));
+            site.Post("btnSave", Values("ddlBranchList", branch.ToString(), "txtUserFullName", "Karim", "txtUserId", userId, "txtPassword", "Pw@2", "txtMobileNo", "0190003"));
+            Assert.StartsWith("Duplicate entry", site.Alert());
 
             site.Post("$ctl00$MainContent$btnSearch", Values("txtSearch", userId));
             ClickInRow(site, userId, "btnSelect");
@@ -139,6 +152,11 @@ namespace IXRARIO.Tests
 
             site.Get("Configaration/SmsTemplateConfigaration.aspx").Post("btnSave", Values("txtFunction", "f", "txtMessage", "", "txtParamaterNo", "1", "ddlActiveStatus", "1"));
             Assert.Equal("Please Enter Api Key!", site.Alert());
+
+            string userId = Site.Unique("e");
+            site.Get("Admin/UserProfile.aspx").Post("btnSave", Values("ddlBranchList", "1", "txtUserFullName", "N", "txtUserId", userId, "txtMobileNo", "01"));
+            Assert.Equal("Please Enter Password!", site.Alert());
+            Assert.Null(Data.Scalar("SELECT ID FROM UserInfo WHERE UserId = @U", "@U", userId));
         }
 
         [Fact]
@@ -152,6 +170,8 @@ namespace IXRARIO.Tests
             Assert.Contains(userId, site.Options("ddlUserlist").Values);
             site.Post("$ddlUserlist", Values("ddlUserlist", id.ToString()));
             Assert.Equal(userId + " Name", site.Value("txtFullName"));
+            site.Post("btnUpdate", Values("txtNewPassword", ""));
+            Assert.Equal("Please Enter New Password!", site.Alert());
             site.Post("btnUpdate", Values("txtNewPassword", "New@1"));
 
             Assert.True(CanSignIn(userId, "New@1"));
@@ -165,6 +185,7 @@ namespace IXRARIO.Tests
             string userId = Site.Unique("q"), otherId = Site.Unique("r");
             int id = Data.User(userId, "Old@2", branch), other = Data.User(otherId, "Other@2", branch);
             var site = Site.SignedIn(userId, "Old@2").Get("Admin/PasswordChange.aspx");
+            Assert.NotNull(site.Element("ddlBranchList").Attributes["disabled"]);
             Assert.Equal(id.ToString(), site.Value("ddlUserlist"));
             site.Post("btnUpdate", Values("txtNewPassword", "New@2", "ddlUserlist", other.ToString()));
 

@@ -50,6 +50,9 @@ namespace IXRARIO.Tests
             Assert.NotNull(site.Element("btnUpdate"));
             Assert.Null(site.Element("btnSave"));
 
+            site.Post("btnUpdate", Values(field, new string('x', 201)));
+            Assert.StartsWith("Data too long for column", site.Alert());
+
             string renamed = name + "X";
             site.Post("btnUpdate", Values(new[] { field, renamed }.Concat(changes).ToArray()));
             Assert.Null(site.Alert());
@@ -79,7 +82,7 @@ namespace IXRARIO.Tests
             var site = Add(Site.SignedIn(), "GroupSetup_", name, "txtGroupName", name, "txtGroupCode", "GC1", "txtDiscountPercent", "2.5");
             Assert.Contains("GC1", Row(site, name).InnerText);
             Assert.Contains("2.5", Row(site, name).InnerText);
-            SelectUpdateDelete(site, "GroupSetup_", "GroupInfo", "GroupName", name, "txtGroupName", "txtDiscountPercent", "7.5");
+            SelectUpdateDelete(site, "GroupSetup_", "GroupInfo", "GroupName", name, "txtGroupName", "txtDiscountPercent", "7.5", "txtGroupCode", "GC2");
         }
 
         [Fact]
@@ -116,6 +119,7 @@ namespace IXRARIO.Tests
             string name = Site.Unique("Product");
             var site = Site.SignedIn();
             var lists = NewBrandGroupSupplier(site, name);
+            var moved = NewBrandGroupSupplier(site, "N" + name);
             site.Get("Setup/ProductSetup_.aspx");
             byte[] png = site.GetBytes("../Product/Product.png");
             site.Files = new Dictionary<string, Tuple<string, byte[], string>> { { "FileUploadPhoto", Tuple.Create("item.png", png, "image/png") } };
@@ -135,6 +139,9 @@ namespace IXRARIO.Tests
             Assert.Equal(lists[0], site.Value("ddlBrandList"));
             Assert.Equal(lists[2], site.Value("ddlSupplierList"));
             Assert.EndsWith(photo, site.Element("Imageprd").GetAttributeValue("src", ""));
+            site.Post("btnUpdate", Values("txtCpu", "120", "ddlBrandList", moved[0], "ddlGroupList", moved[1], "ddlSupplierList", moved[2]));
+            Assert.Equal(string.Join(",", moved) + ",120.00", Data.Scalar("SELECT CONCAT_WS(',', BrandId, GroupId, SupplierId, CPU) FROM ProductInfo WHERE ProductName = @N", "@N", name));
+            Search(site, name);
             SelectUpdateDelete(site, "ProductSetup_", "ProductInfo", "ProductName", name, "txtProductName", "txtRpu", "175.00");
         }
 
@@ -149,6 +156,16 @@ namespace IXRARIO.Tests
             Assert.Equal(alert, site.Alert());
             Assert.Equal("", site.Value("hfFileName"));
             Assert.EndsWith("Product/Product.png", site.Element("Imageprd").GetAttributeValue("src", ""));
+        }
+
+        [Fact]
+        public void CustomerSearchIsKeptWhenPaging()
+        {
+            string name = Site.Unique("Paged");
+            for (int i = 0; i < 21; i++) Data.Customer(name + i, "017");
+            var site = Search(Site.SignedIn().Get("Setup/CustomerSetup.aspx"), name);
+            site.Post("$ctl00$MainContent$gvList", null, "Page$2");
+            Assert.StartsWith(name, site.Rows("gvList").Single(r => r.Count > 1)[1]);
         }
 
         /// <summary>A brand, a group and a supplier made through their pages; their ids in that order.</summary>

@@ -253,13 +253,13 @@ namespace IXRARIO.WEB.Form.Admin
                 }
                 else
                 {
-                    var script = "alert('" + oResult.SqlError + "');";
+                    var script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "showalert!", script, true);
                 }
             }
             catch (Exception ex)
             {
-                var script = "alert('" + ex.Message + "');";
+                var script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }

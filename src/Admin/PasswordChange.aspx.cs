@@ -81,6 +81,7 @@ namespace IXRARIO.WEB.Form.Admin
                 ddlUserlist.SelectedValue = SystemUId;
 
                 ddlUserlist.Enabled = false;
+                ddlBranchList.Enabled = false;
                 int ID = int.Parse(ddlUserlist.SelectedValue);
                 PopulatedUserInfo(ID);
             }
@@ -132,6 +133,12 @@ namespace IXRARIO.WEB.Form.Admin
             if (ddlUserlist.SelectedValue == "-1")
             {
                 script = "Please Select UserId!";
+                ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
+                return false;
+            }
+            if (string.IsNullOrEmpty(txtNewPassword.Text))
+            {
+                script = "Please Enter New Password!";
                 ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
                 return false;
             }

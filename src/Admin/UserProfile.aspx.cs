@@ -58,12 +58,16 @@ namespace IXRARIO.WEB.Form.Admin
                 string totalrow = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + totalrow + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
         }
 
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            this.PopulatedGvList("");
+            this.PopulatedGvList(txtSearch.Text.Trim());
         }
         protected void btnSelect_Click(object sender, EventArgs e)
         {
@@ -116,14 +120,14 @@ namespace IXRARIO.WEB.Form.Admin
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -147,6 +151,13 @@ namespace IXRARIO.WEB.Form.Admin
             else if (string.IsNullOrEmpty(txtUserId.Text))
             {
                 script = "Please Enter UserId!";
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script +
+                                                                                      "');", true);
+                return false;
+            }
+            else if (string.IsNullOrEmpty(hfId.Value) && string.IsNullOrEmpty(txtPassword.Text))
+            {
+                script = "Please Enter Password!";
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script +
                                                                                       "');", true);
                 return false;
@@ -194,14 +205,14 @@ namespace IXRARIO.WEB.Form.Admin
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }

@@ -38,7 +38,7 @@ namespace IXRARIO.WEB.Form.Configaration
         }
         /// <summary>
         /// Binds the branch grid filtered by searchText. An empty string lists all branches. The
-        /// count label is not changed when no rows come back.
+        /// count label is cleared when no rows come back.
         /// </summary>
         private void PopulatedGvList(string searchText)
         {
@@ -51,15 +51,19 @@ namespace IXRARIO.WEB.Form.Configaration
                 var totalCount = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + totalCount + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
         }
         /// <summary>
-        /// Paging rebinds with an empty search, so a filtered list goes back to showing all
-        /// branches when the page changes.
+        /// Paging rebinds with the search box's text, so a filtered list stays filtered when the
+        /// page changes.
         /// </summary>
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
         /// <summary>
         /// Copies the clicked row into the form and swaps the Save button for Update. The opening
@@ -148,8 +152,8 @@ namespace IXRARIO.WEB.Form.Configaration
             Response.Redirect(Request.RawUrl);
         }
         /// <summary>
-        /// Updates the branch selected into hfId. The opening date is not sent on update. An empty
-        /// hfId makes int.Parse throw, and the catch shows that as an alert.
+        /// Updates the branch selected into hfId. A blank opening date is left unset, as on save. An
+        /// empty hfId makes int.Parse throw, and the catch shows that as an alert.
         /// </summary>
         protected void btnUpdate_Click(object sender, EventArgs e)
         {
@@ -163,6 +167,10 @@ namespace IXRARIO.WEB.Form.Configaration
                         provider.Email = txtEmail.Text;
                     }
                     provider.ID = int.Parse(hfId.Value);
+                    if (!String.IsNullOrEmpty(txtOpeningDate.Text))
+                    {
+                        provider.OpeningDate = DateTime.Parse(txtOpeningDate.Text);
+                    }
                     provider.BranchName = txtBranchName.Text.Trim();
                     provider.Email = txtEmail.Text.Trim();
                     provider.Address = txtAddress.Text;

@@ -49,13 +49,17 @@ namespace IXRARIO.WEB.Form.Setup
                 var TRow = dtList.Rows.Count.ToString();
                 lblCount.Text = "Total " + TRow + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
 
         }
 
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
         protected void btnSelect_Click(object sender, ImageClickEventArgs e)
         {
@@ -136,14 +140,14 @@ namespace IXRARIO.WEB.Form.Setup
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError+ "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -191,14 +195,14 @@ namespace IXRARIO.WEB.Form.Setup
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -221,7 +225,7 @@ namespace IXRARIO.WEB.Form.Setup
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
                 }
             }

@@ -47,7 +47,7 @@ namespace IXRARIO.WEB.Form.Setup
 
         /// <summary>
         /// Binds the grid to groups matching searchText, with an empty string for all groups. The
-        /// count label is updated only when at least one row is returned.
+        /// count label is cleared when no row is returned.
         /// </summary>
         private void PopulatedGvList(string searchText)
         {
@@ -60,15 +60,19 @@ namespace IXRARIO.WEB.Form.Setup
                 string rowCount = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + rowCount + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
         }
 
         /// <summary>
-        /// Rebinds unfiltered, so paging discards the current search text.
+        /// Rebinds with the search box's text, so paging keeps the current search.
         /// </summary>
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
 
         #endregion PopulatedGvList
@@ -159,10 +163,12 @@ namespace IXRARIO.WEB.Form.Setup
                     provider = new GroupInfo();
                     provider.ID = int.Parse(hfId.Value);
                     provider.GroupName = txtGroupName.Text.Trim();
+                    provider.GroupCode = txtGroupCode.Text.Trim();
                     if (!string.IsNullOrEmpty(txtDiscountPercent.Text))
                     {
                         provider.DiscountPercent = double.Parse(txtDiscountPercent.Text);
                     }
+                    provider.Status = chkIsActive.Checked ? true : false;
                     provider.ModifyBy = SystemUId;
                     provider.ModifyDate = DateTime.Now;
                     objRepository = new Repository.GroupRepository();

@@ -101,8 +101,7 @@ namespace IXRARIO.WEB.Form.Setup
 
         /// <summary>
         /// Binds the grid to the rows matching searchText, where an empty string is passed for the
-        /// unfiltered list. The count label is only set when rows come back, so an empty result
-        /// keeps the previous text.
+        /// unfiltered list. The count label is cleared when no rows come back.
         /// </summary>
         private void PopulatedGvList(string searchText)
         {
@@ -115,15 +114,19 @@ namespace IXRARIO.WEB.Form.Setup
                 string rowCount = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + rowCount + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
         }
 
         /// <summary>
-        /// Rebinds with an empty search, so changing page drops any filter typed into txtSearch.
+        /// Rebinds with the text in txtSearch, so changing page keeps the search.
         /// </summary>
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
 
         #endregion PopulatedGvList
@@ -264,6 +267,9 @@ namespace IXRARIO.WEB.Form.Setup
                     provider.ProductName = txtProductName.Text.Trim();
                     provider.BarCode = txtBarCode.Text.Trim();
                     provider.ModelNo = txtModelNo.Text.Trim();
+                    provider.GroupId = (decimal)int.Parse(ddlGroupList.SelectedValue);
+                    provider.BrandId = (decimal)int.Parse(ddlBrandList.SelectedValue);
+                    provider.SupplierId = (decimal)int.Parse(ddlSupplierList.SelectedValue);
                     if (!string.IsNullOrEmpty(hfFileName.Value))
                     {
                         provider.Photo = Path.GetFileName(hfFileName.Value);
@@ -272,6 +278,10 @@ namespace IXRARIO.WEB.Form.Setup
                     if (!string.IsNullOrEmpty(txtDiscount.Text))
                     {
                         provider.Discount = decimal.Parse(txtDiscount.Text);
+                    }
+                    if (!string.IsNullOrEmpty(txtCpu.Text))
+                    {
+                        provider.CPU = decimal.Parse(txtCpu.Text);
                     }
                     if (!string.IsNullOrEmpty(txtRpu.Text))
                     {
@@ -442,10 +452,12 @@ namespace IXRARIO.WEB.Form.Setup
                         if (fileSize <= 1048576)
                         {
                             // Output is always re-encoded as JPEG, whatever the source format.
-                            Bitmap originalBMP = new Bitmap(FileUploadPhoto.PostedFile.InputStream);
                             int newWidth = 272;
-                            System.Drawing.Image resizedImage = ScaleImage(originalBMP, newWidth);
-                            resizedImage.Save(fileName, ImageFormat.Jpeg);
+                            using (Bitmap originalBMP = new Bitmap(FileUploadPhoto.PostedFile.InputStream))
+                            using (System.Drawing.Image resizedImage = ScaleImage(originalBMP, newWidth))
+                            {
+                                resizedImage.Save(fileName, ImageFormat.Jpeg);
+                            }
                             hfFileName.Value = NewFileName.Trim() + fileExtension.Trim();
                             labelPhoto.Text = "Image Uploaded";
                             labelPhoto.ForeColor = Color.ForestGreen;

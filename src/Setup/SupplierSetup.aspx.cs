@@ -44,13 +44,17 @@ namespace IXRARIO.WEB.Form.Setup
                 var TRow = dtList.Rows.Count.ToString();
                 lblCount.Text = "Total " + TRow + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
 
         }
 
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
 
         private bool IsValidForAction()
@@ -93,14 +97,14 @@ namespace IXRARIO.WEB.Form.Setup
                     else
                     {
                         oResult.SqlError = oResult.SqlError.Replace("'"," ");
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -133,14 +137,14 @@ namespace IXRARIO.WEB.Form.Setup
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -185,7 +189,7 @@ namespace IXRARIO.WEB.Form.Setup
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(Page, this.Page.GetType(), "Error!", script, true);
                 }
             }

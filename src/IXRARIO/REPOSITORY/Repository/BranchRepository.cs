@@ -54,13 +54,13 @@ namespace IXRARIO.REPOSITORY.Repository
             });
         }
 
-        /// <summary>The code and the opening date stay as they are (the page sends neither).</summary>
+        /// <summary>The code stays as it is (the page sends none).</summary>
         public Result Update(BranchProfile provider)
         {
             return DbGateway.Execute("UPDATE BranchProfile SET BranchName = @BranchName, Email = @Email, ContactNo = @ContactNo,"
-                + " Address = @Address, Status = @Status WHERE ID = @Id",
+                + " Address = @Address, OpeningDate = @OpeningDate, Status = @Status WHERE ID = @Id",
                 "@BranchName", provider.BranchName, "@Email", provider.Email, "@ContactNo", provider.ContactNo,
-                "@Address", provider.Address, "@Status", provider.Status, "@Id", provider.ID);
+                "@Address", provider.Address, "@OpeningDate", provider.OpeningDate, "@Status", provider.Status, "@Id", provider.ID);
         }
     }
 }

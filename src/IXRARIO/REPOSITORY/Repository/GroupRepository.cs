@@ -22,12 +22,12 @@ namespace IXRARIO.REPOSITORY.Repository
                 "@Status", provider.Status, "@CreateBy", provider.CreateBy, "@CreateDate", provider.CreateDate);
         }
 
-        /// <summary>Writes what the page's update sends: name and discount (the code and status stay as they were).</summary>
+        /// <summary>Writes what the page's update sends: name, code, discount and status.</summary>
         public Result Update(GroupInfo provider)
         {
-            return DbGateway.Execute("UPDATE GroupInfo SET GroupName = @GroupName, DiscountPercent = @DiscountPercent,"
-                + " ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
-                "@GroupName", provider.GroupName, "@DiscountPercent", provider.DiscountPercent,
+            return DbGateway.Execute("UPDATE GroupInfo SET GroupName = @GroupName, GroupCode = @GroupCode, DiscountPercent = @DiscountPercent,"
+                + " Status = @Status, ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
+                "@GroupName", provider.GroupName, "@GroupCode", provider.GroupCode, "@DiscountPercent", provider.DiscountPercent, "@Status", provider.Status,
                 "@ModifyBy", provider.ModifyBy, "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
         }
 

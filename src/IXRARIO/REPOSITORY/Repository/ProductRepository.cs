@@ -28,15 +28,16 @@ namespace IXRARIO.REPOSITORY.Repository
         }
 
         /// <summary>
-        /// Writes what the page's update sends; brand, group, supplier and CPU stay as they were,
-        /// and so does the photo when no new one is given.
+        /// Writes what the page's update sends; the photo stays as it was when no new one is given.
         /// </summary>
         public Result Update(ProductInfo provider)
         {
             return DbGateway.Execute("UPDATE ProductInfo SET ProductName = @ProductName, BarCode = @BarCode, ModelNo = @ModelNo, Photo = COALESCE(@Photo, Photo),"
-                + " Discount = @Discount, RPU = @RPU, Status = @Status, ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
+                + " GroupId = @GroupId, BrandId = @BrandId, SupplierId = @SupplierId, Discount = @Discount, CPU = @CPU, RPU = @RPU,"
+                + " Status = @Status, ModifyBy = @ModifyBy, ModifyDate = @ModifyDate WHERE ID = @Id",
                 "@ProductName", provider.ProductName, "@BarCode", provider.BarCode, "@ModelNo", provider.ModelNo, "@Photo", provider.Photo,
-                "@Discount", provider.Discount, "@RPU", provider.RPU, "@Status", provider.Status, "@ModifyBy", provider.ModifyBy,
+                "@GroupId", provider.GroupId, "@BrandId", provider.BrandId, "@SupplierId", provider.SupplierId,
+                "@Discount", provider.Discount, "@CPU", provider.CPU, "@RPU", provider.RPU, "@Status", provider.Status, "@ModifyBy", provider.ModifyBy,
                 "@ModifyDate", provider.ModifyDate, "@Id", provider.ID);
         }
 
