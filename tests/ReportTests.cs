@@ -128,11 +128,16 @@ namespace IXRARIO.Tests
             Assert.Contains(own, site.Html);
             Assert.DoesNotContain(other, site.Html);
             Assert.DoesNotContain("btnDelete", site.Html);
-            foreach (var list in new[] { "ddlSaleInvoiceBranchList", "ddlSaleFilterBranchList", "ddlInstallBranchList", "ddlStockBranchList", "ddlReturnBranchList" })
+            Action<string> locked = list =>
             {
                 Assert.Equal(shop.Branch.ToString(), site.Value(list));
                 Assert.Contains("disabled", site.Element(list).OuterHtml.Substring(0, site.Element(list).OuterHtml.IndexOf('>')), StringComparison.OrdinalIgnoreCase);
-            }
+            };
+            Pick(site, "ddlReturnReportType", "2");
+            foreach (var list in new[] { "ddlSaleInvoiceBranchList", "ddlSaleFilterBranchList", "ddlInstallBranchList", "ddlStockBranchList", "ddlReturnBranchList" })
+                locked(list);
+            Pick(site.Get("Report/Controller/DeliveryChalan.aspx"), "ddlReportType", "2");
+            locked("ddlBranchList");
         }
 
         [Fact]
@@ -304,6 +309,9 @@ namespace IXRARIO.Tests
             Click(site, "btnSearch", Dates("txtStartDate", "txtEndDate", "txtSearch", mobile));
             Assert.Equal("Total 1 Row Found", site.Text("lblCount"));
             Assert.Contains(shop.Tag + " thanks", site.Rows("gvList")[0]);
+
+            Click(site, "btnSearch", Dates("txtStartDate", "txtEndDate", "txtStartDate", "2024-13-45"));
+            Assert.Equal("Please Enter Valid Date!", site.Alert());
         }
 
         [Fact]

@@ -86,6 +86,8 @@ namespace IXRARIO.Tests
             Search(site, Values("txtSearch", bc1 + "-M"));
             Assert.Equal(bc1 + " Item", site.Value("txtProduct"));
             Assert.Equal("100.00", site.Value("txtUnitPrice"));
+            site.Post("btnAdd", Values("txtPurchaseQty", "0"));
+            Assert.Equal("Please Enter Valid Purchase Quantity!", site.Alert());
             site.Post("btnAdd", Values("txtPurchaseQty", "3", "txtUnitPrice", "90"));
             Stage(site, bc2, "txtPurchaseQty", 2);
             Stage(site, bc1, "txtPurchaseQty", 7);
@@ -184,7 +186,7 @@ namespace IXRARIO.Tests
         }
 
         [Fact]
-        public void ALineLargerThanTheBalanceOrBelowZeroIsRefused()
+        public void ALineLargerThanTheBalanceOrNotAboveZeroIsRefused()
         {
             string bc;
             int p = NewProduct(out bc);
@@ -203,9 +205,12 @@ namespace IXRARIO.Tests
             Assert.Equal(3, Qty(0, p));
 
             site.Get("Function/DeliveryToBranch.aspx");
-            Stage(site, bc, "txtDeliveryQty", -2);
-            site.Post("btnSave", Values("ddlBranchlist", "1", "txtNarration", narration));
-            Assert.Equal("Quantity cannot be less than zero!", site.Alert());
+            foreach (int qty in new[] { 0, -2 })
+            {
+                Stage(site, bc, "txtDeliveryQty", qty);
+                Assert.Equal("Please Enter Valid Delivery Quantity!", site.Alert());
+            }
+            Assert.Empty(site.Rows("gvList"));
             Assert.Equal(3, Qty(0, p));
         }
 
@@ -271,6 +276,10 @@ namespace IXRARIO.Tests
             var admin = Site.SignedIn().Get("Function/BranchReturnReceive.aspx");
             Click(admin, "lblDetailID", line, "btnDelete");
             Assert.Equal(5, Qty(branch, p2));
+            Data.CentralStock(p1, int.MaxValue, 100, 150);
+            Click(admin, "lblID", received, "btnReceived");
+            Assert.StartsWith("Out of range value for column", admin.Alert());
+            Data.CentralStock(p1, 1, 100, 150);
             Click(admin, "lblID", received, "btnReceived");
             Assert.Equal(4, Qty(0, p1));
             Assert.Equal(0, Qty(0, p2));

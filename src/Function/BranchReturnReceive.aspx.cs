@@ -87,7 +87,7 @@ namespace IXRARIO.WEB.Form.Function
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }
@@ -106,7 +106,7 @@ namespace IXRARIO.WEB.Form.Function
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }
@@ -125,7 +125,7 @@ namespace IXRARIO.WEB.Form.Function
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }

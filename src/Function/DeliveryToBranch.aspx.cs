@@ -209,6 +209,14 @@ namespace IXRARIO.WEB.Form.Function
                 return;
             }
             
+            int qty;
+            if (!int.TryParse(txtDeliveryQty.Text.Trim(), out qty) || qty <= 0)
+            {
+                script = "Please Enter Valid Delivery Quantity!";
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                return;
+            }
+
             if (int.Parse(txtDeliveryQty.Text) > int.Parse(txtStockQty.Text))
             {
                 script = "Not Sufficient Stock!";
@@ -291,14 +299,14 @@ namespace IXRARIO.WEB.Form.Function
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }

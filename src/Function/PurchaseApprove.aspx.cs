@@ -157,7 +157,7 @@ namespace IXRARIO.WEB.Form.Function
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
@@ -165,7 +165,7 @@ namespace IXRARIO.WEB.Form.Function
             catch (Exception ex)
             {
 
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -174,6 +174,7 @@ namespace IXRARIO.WEB.Form.Function
         {
             try
             {
+                if (!IsValidForAction()) return;
 
                 #region OBJECT INITIALIZE
                 objRepository = new PurchaseRepository();
@@ -186,14 +187,14 @@ namespace IXRARIO.WEB.Form.Function
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }
             catch (Exception ex)
             {
 
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -220,7 +221,7 @@ namespace IXRARIO.WEB.Form.Function
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }

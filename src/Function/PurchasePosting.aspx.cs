@@ -117,7 +117,7 @@ namespace IXRARIO.WEB.Form.Function
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
@@ -125,7 +125,7 @@ namespace IXRARIO.WEB.Form.Function
             catch (Exception ex)
             {
 
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -142,6 +142,14 @@ namespace IXRARIO.WEB.Form.Function
             if (string.IsNullOrEmpty(txtPurchaseQty.Text))
             {
                 script = "Please Enter Purchase Quantity!";
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                return;
+            }
+
+            int qty;
+            if (!int.TryParse(txtPurchaseQty.Text.Trim(), out qty) || qty <= 0)
+            {
+                script = "Please Enter Valid Purchase Quantity!";
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
                 return;
             }

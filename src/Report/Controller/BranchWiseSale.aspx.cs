@@ -104,10 +104,15 @@ namespace IXRARIO.WEB.Form.Report.Controller
             string saleType = txtSearch.Text.Trim();
             if (!string.IsNullOrEmpty(txtFromDate.Text) && !string.IsNullOrEmpty(txtToDate.Text))
             {
-                DateTime sDate = DateTime.Parse(txtFromDate.Text.Trim());               
+                DateTime sDate, eDate;
+                if (!DateTime.TryParse(txtFromDate.Text.Trim(), out sDate) || !DateTime.TryParse(txtToDate.Text.Trim(), out eDate))
+                {
+                    script = "Please Enter Valid Date!";
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                    return;
+                }
                 fromDate = sDate.ToString("yyyy-MM-dd");
 
-                DateTime eDate = DateTime.Parse(txtToDate.Text.Trim());
                 toDate = eDate.ToString("yyyy-MM-dd");
 
             }
@@ -152,9 +157,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnSaleInvoicePreview_Click(object sender, EventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = null;
             try
             {
-                CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 DataTable dt = new DataTable();
                 string rptnme = string.Empty;
                 ReportParameter objParameter = new ReportParameter();
@@ -240,8 +246,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
             }
             catch (Exception Ex)
             {
-                script = "alert('" + Ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (objrpt != null) { objrpt.Close(); objrpt.Dispose(); }
             }
 
         }
@@ -340,12 +350,13 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnSaleFilterPreview_Click(object sender, EventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = null;
             try
             {
                 if (IsSaleFilterValidForAction())
                 {
                     DataTable dt = new DataTable();
-                    CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                    objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                     ReportParameter objParameter = new ReportParameter();                 
                     objParameter.BranchId = ddlSaleFilterBranchList.SelectedValue.ToString();
                     objParameter.ProductGroup = ddlSaleFilterGroupList.SelectedValue.ToString();
@@ -402,8 +413,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
             }
             catch (Exception Ex)
             {
-                script = "alert('" + Ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (objrpt != null) { objrpt.Close(); objrpt.Dispose(); }
             }
         }
         protected void btnSaleFilterRefresh_Click(object sender, EventArgs e)
@@ -437,11 +452,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnInstallPreview_Click(object sender, EventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = null;
             try
             {
               DataTable dt = new DataTable();
                 objRepository = new ReportRepository();
-                CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                string rptnme = string.Empty;
                 if (ddlInstallReportType.SelectedValue == "1")
                 {
@@ -511,8 +527,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
             }
             catch (Exception Ex)
             {
-                script = "alert('" + Ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (objrpt != null) { objrpt.Close(); objrpt.Dispose(); }
             }
 
         }
@@ -593,12 +613,13 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnStockPreview_Click(object sender, EventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = null;
             try
             {
                 if (IsStockValidForAction())
                 {
                     DataTable dt = new DataTable();
-                    CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                    objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                     string rptnme = "";                   
                     ReportParameter objParameter = new ReportParameter();
                     objParameter.BranchId = ddlStockBranchList.SelectedValue.ToString();
@@ -667,8 +688,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
             }
             catch (Exception Ex)
             {
-                script = "alert('" + Ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (objrpt != null) { objrpt.Close(); objrpt.Dispose(); }
             }
         }
         protected void btnStockRefresh_Click(object sender, EventArgs e)
@@ -724,11 +749,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
 
         protected void btnTransferPreview_Click(object sender, EventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = null;
             try
             {               
                 DataTable dt = new DataTable();
                 objRepository = new ReportRepository();
-                CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 string rptnme = string.Empty;
                 if (ddlTransferReportType.SelectedIndex > 0)
                 {
@@ -808,8 +834,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
             }
             catch (Exception Ex)
             {
-                script = "alert('" + Ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (objrpt != null) { objrpt.Close(); objrpt.Dispose(); }
             }
         }
         protected void btnTransferRefresh_Click(object sender, EventArgs e)
@@ -880,9 +910,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnReturnPreview_Click(object sender, EventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = null;
             try
             {
-                CrystalDecisions.CrystalReports.Engine.ReportDocument objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 DataTable dt = new DataTable();
                 string rptnme = string.Empty;
                 objRepository = new ReportRepository();
@@ -967,8 +998,12 @@ namespace IXRARIO.WEB.Form.Report.Controller
             }
             catch (Exception Ex)
             {
-                script = "alert('" + Ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(Ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (objrpt != null) { objrpt.Close(); objrpt.Dispose(); }
             }
         }
         protected void btnReturnRefresh_Click(object sender, EventArgs e)
@@ -982,7 +1017,7 @@ namespace IXRARIO.WEB.Form.Report.Controller
             {
                 txtReturnStartDate.Enabled = true;
                 txtReturnEndDate.Enabled = true;
-                ddlReturnBranchList.Enabled = true;
+                ddlReturnBranchList.Enabled = Session["UserId"].ToString() == GlobalRepository.ADMIN_USER || Session["UserId"].ToString() == GlobalRepository.SUPERADMIN_USER;
             }
             else
             {

@@ -59,13 +59,14 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnPreview_Click(System.Object sender, System.EventArgs e)
         {
+            ReportDocument rptDocument = null;
             try
             {
                 if (IsValidForAction() == true)
                 {
                     string fileName = string.Empty;
                     DataTable objData = new DataTable();
-                    ReportDocument rptDocument = new ReportDocument();
+                    rptDocument = new ReportDocument();
 
                     ReportParameter reportParam = new ReportParameter()
                     {
@@ -126,6 +127,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
             {
                 script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (rptDocument != null) { rptDocument.Close(); rptDocument.Dispose(); }
             }
         }
 

@@ -54,9 +54,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnPreview_Click(System.Object sender, System.EventArgs e)
         {
+            ReportDocument rptDocument = null;
             try
             {
-                ReportDocument rptDocument = new ReportDocument();
+                rptDocument = new ReportDocument();
                 DataTable objData = new DataTable();
                 string fileName = string.Empty;
                 objRepository = new ReportRepository();
@@ -134,6 +135,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
                 script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
+            finally
+            {
+                if (rptDocument != null) { rptDocument.Close(); rptDocument.Dispose(); }
+            }
         }
 
 
@@ -147,7 +152,7 @@ namespace IXRARIO.WEB.Form.Report.Controller
             {
                 txtStartDate.Enabled = true;
                 txtEndDate.Enabled = true;
-                ddlBranchList.Enabled = true;
+                ddlBranchList.Enabled = Session["UserId"].ToString() == GlobalRepository.ADMIN_USER || Session["UserId"].ToString() == GlobalRepository.SUPERADMIN_USER;
             }
             else
             {

@@ -46,9 +46,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
         }
         protected void btnPreview_Click(System.Object sender, System.EventArgs e)
         {
+            ReportDocument rptDocument = null;
             try
             {
-                ReportDocument rptDocument = new ReportDocument();
+                rptDocument = new ReportDocument();
                 DataTable objData = new DataTable();
                 string fileName = string.Empty;
 
@@ -123,6 +124,10 @@ namespace IXRARIO.WEB.Form.Report.Controller
             {
                 script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+            }
+            finally
+            {
+                if (rptDocument != null) { rptDocument.Close(); rptDocument.Dispose(); }
             }
         }
 

@@ -58,8 +58,15 @@ namespace IXRARIO.WEB.Form.Report.Controller
             string sdate = string.Empty, edate = string.Empty, searchStr = txtSearch.Text.Trim();
             if (!string.IsNullOrEmpty(txtStartDate.Text) && !string.IsNullOrEmpty(txtEndDate.Text))
             {
-                sdate = DateTime.Parse(txtStartDate.Text.Trim()).ToString("yyyy-MM-dd");
-                edate = DateTime.Parse(txtEndDate.Text.Trim()).ToString("yyyy-MM-dd");
+                DateTime sDate, eDate;
+                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out sDate) || !DateTime.TryParse(txtEndDate.Text.Trim(), out eDate))
+                {
+                    script = "Please Enter Valid Date!";
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                    return;
+                }
+                sdate = sDate.ToString("yyyy-MM-dd");
+                edate = eDate.ToString("yyyy-MM-dd");
             }
             else
             {
