@@ -105,6 +105,7 @@ namespace IXRARIO.Tests
             site.Post("btnSave", Values("txtDiscountAmt", "10", "txtPaidAmt", "100", "txtCreditAmt", "250", "ddlPaymentType", "Card"));
             Assert.Null(site.Alert());
             string pdf = OpenedPdf(site);
+            Assert.Equal(new[] { "", "" }, new[] { "txtMobile", "hfCustomerId" }.Select(site.Value));  // the next sale starts with no customer
 
             var sale = Data.Scalar("SELECT CONCAT_WS('|', InvoiceNo, CustomerId = (SELECT ID FROM CustomerInfo WHERE Mobile = @M), MobileNo, TotalSaleAmount,"
                 + " TotalCostAmount, TotalDiscAmount, NetAmount, PaidAmount, CreditAmount, PaymentStatus, MOP) FROM SaleMaster WHERE BranchId = @B",
@@ -132,13 +133,18 @@ namespace IXRARIO.Tests
             var site = Cart(shop, false, shop.Case + "-M", "11");
             Assert.Equal("Not Sufficient Stock!", site.Alert());
 
-            // two lines each within the balance of 10, together beyond it
-            site = Cart(shop, false, shop.Case + "-M", "6", shop.Case + "-BC", "6");
+            // two lines each within the balance of 10, together beyond it; the customer found first, then a mobile not registered
+            site = Cart(shop, true, shop.Case + "-M", "6", shop.Case + "-BC", "6");
             var pay = Values("txtMobile", NewMobile(), "txtDiscountAmt", "0", "txtPaidAmt", "140", "txtCreditAmt", "100");
+            site.Post(Button + "btnFindCustomer", pay);
             site.Post("btnSave", pay);
             Assert.Equal("Customer must register before credit sale", site.Alert());
             pay["txtPaidAmt"] = "240";
             pay["txtCreditAmt"] = "0";
+            pay["txtNarration"] = new string('n', 501);
+            site.Post("btnSave", pay);
+            Assert.StartsWith("Data too long for column", site.Alert());
+            pay["txtNarration"] = "";
             site.Post("btnSave", pay);
             Assert.Equal("Not Sufficient Stock of " + shop.Case + "!", site.Alert());
 
@@ -205,6 +211,14 @@ namespace IXRARIO.Tests
             Assert.Equal("2|350.00|2027-02-10|0|Settled early", Data.Scalar("SELECT CONCAT_WS('|', PaymentCount, TotalPaidAmount, DATE(LastPaymentDate), Status,"
                 + " CloseReason) FROM InstallmentMaster WHERE InvoiceNo = @I", "@I", invoice));
             Assert.Contains("Closed", RowWith(site, "gvList", invoice));
+
+            // 21 more plans: a search for them keeps its filter on the grid's second page
+            Data.Exec("INSERT INTO InstallmentMaster (InvoiceNo, BranchId, CustomerId, BillAmount, InstallmentSize, InstallmentAmount, CreateDate)"
+                + " SELECT CONCAT(@I, seq), @B, 0, 100, 2, 50, NOW() FROM seq_1_to_21", "@I", shop.User + "P", "@B", shop.Branch);
+            site.Post(Button + "btnSearch", Values("txtSearch", shop.User + "P"));
+            site.Post(Button + "gvList", null, "Page$2");
+            Assert.NotNull(RowWith(site, "gvList", shop.User + "P"));
+            Assert.Null(RowWith(site, "gvList", invoice));
         }
 
         [Fact]
@@ -227,7 +241,13 @@ namespace IXRARIO.Tests
                 Assert.Null(site.Alert());
                 Assert.Contains(problem, OpenedPdf(site));
             }
+            site.Post(Button + "btnFindCustomer", Values("txtMobile", shop.Mobile));
+            site.Post(Button + "btnFindCustomer", Values("txtMobile", NewMobile()));  // not registered
+            site.Post("btnSave", Values("txtInvoice", invoice, "txtProductName", shop.Case, "txtProblem", "Not registered"));
+            Assert.Equal("Please Choose Customer!", site.Alert());
             Assert.Equal(prefix + "0003", site.Value("txtComplainNo"));
+            site.Post(Button + "btnSearch", Values("txtSearch", prefix + "0002"));
+            Assert.Equal("Total 1 Complain Found", site.Text("lblCount"));
             Assert.Equal("Screen flickers", Data.Scalar("SELECT Problem FROM ComplainRegister WHERE ComplainNo = @N", "@N", prefix + "0001"));
             Assert.Equal(shop.Case + "|3|60.00|1", Data.Scalar("SELECT CONCAT_WS('|', ProductDetail, Quantity, Price, Status) FROM ComplainRegister WHERE ComplainNo = @N",
                 "@N", prefix + "0002"));
@@ -238,6 +258,8 @@ namespace IXRARIO.Tests
             Assert.Equal("Sent to service|Cover replaced|3", Data.Scalar("SELECT CONCAT_WS('|', Remarks, Solution, Status) FROM ComplainRegister WHERE ComplainNo = @N",
                 "@N", prefix + "0002"));
             Assert.Contains("Solved", RowWith(site, "gvList", prefix + "0002"));
+            site.Post(Button + "btnSearch", Values("txtStartDate", "2026-02-30", "txtEndDate", "2026-03-01"));
+            Assert.Equal("Please Enter Valid Date!", site.Alert());
 
             // Admin sees every branch, another user of the head office only its own
             Assert.NotNull(RowWith(Site.SignedIn().Get("Outlet/ComplainEnroll.aspx"), "gvList", prefix + "0002"));
@@ -282,8 +304,10 @@ namespace IXRARIO.Tests
         [Fact]
         public void EnquiryOfAnUnknownMobileRegistersTheCustomer()
         {
-            string mobile = NewMobile(), name = Site.Unique("Lead");
+            string mobile = NewMobile(), name = Site.Unique("Lead"), known = NewMobile();
+            Data.Customer(name + " Known", known);
             var site = Site.SignedIn().Get("Enquiry/EnquiryAlert.aspx");
+            site.Post(Button + "btnFindCustomer", Values("txtMobile", known));
             site.Post(Button + "btnFindCustomer", Values("txtMobile", mobile));
             Assert.Equal("customer does not registerd!", site.Alert());
             site.Post("btnSave", Values("txtCustomerName", name, "txtEmail", "lead@example.com", "txtAddress", "Khulna", "ddlExcutive", "1",
@@ -292,6 +316,8 @@ namespace IXRARIO.Tests
             Assert.Equal(name + "|lead@example.com|Khulna|Tablet|Wants a demo", Data.Scalar("SELECT CONCAT_WS('|', c.Name, c.Email, c.Address, e.Product, s.Conversation)"
                 + " FROM CustomerInfo c JOIN EnquiryRegister e ON e.CustomerId = c.ID JOIN EnquirySpeech s ON s.EnquiryId = e.ID WHERE c.Mobile = @M", "@M", mobile));
             Assert.NotNull(RowWith(site, "gvList", name));
+            site.Post(Button + "btnSearch", Values("txtStartDate", "2026-02-30", "txtEndDate", "2026-03-01"));
+            Assert.Equal("Please Enter Valid Date!", site.Alert());
         }
     }
 }

@@ -255,6 +255,11 @@ namespace IXRARIO.Tests
             Data.CentralStock(p1, 1, 100, 150);
             var site = BranchUser(branch).Get("Outlet/OutletReturn.aspx");
             Assert.Equal(branch.ToString(), site.Value("ddlBranchlist"));
+            Stage(site, bc1, "txtReturnQty", 0);
+            Assert.Equal("Please Enter Valid Delivery Quantity!", site.Alert());
+            site.Post("btnAdd", Values("txtReturnQty", "1.5"));
+            Assert.Equal("Please Enter Valid Delivery Quantity!", site.Alert());
+            Assert.Empty(site.Rows("gvList"));
             string first = Site.Unique("RR"), second = Site.Unique("RD");
             Stage(site, bc1, "txtReturnQty", 3);
             Stage(site, bc2, "txtReturnQty", 2);
@@ -294,6 +299,10 @@ namespace IXRARIO.Tests
             Stage(site, bc1, "txtDeliveryQty", 2);
             Stage(site, bc2, "txtDeliveryQty", 7);
             Assert.Equal("Not Sufficient Stock!", site.Alert());
+            site.Post("btnAdd", Values("txtDeliveryQty", "-1"));
+            Assert.Equal("Please Enter Valid Delivery Quantity!", site.Alert());
+            site.Post("btnAdd", Values("txtDeliveryQty", "abc"));
+            Assert.Equal("Please Enter Valid Delivery Quantity!", site.Alert());
             Stage(site, bc2, "txtDeliveryQty", 3);
             site.Post("btnSave", Values("ddlBranchlist", to.ToString(), "txtNarration", first));
             Assert.Null(site.Alert());

@@ -65,7 +65,7 @@ namespace IXRARIO.WEB.Form.Enquiry
         /// Binds the enquiry grid filtered by the search text and a date range. The range applies
         /// only when both dates are filled; if either is blank, the range is today to today. Dates
         /// are passed as ddMMMyyyy, so 2024-03-05 becomes 05Mar2024, with the month name taken from
-        /// the current culture. Date text that does not parse throws FormatException here.
+        /// the current culture. Date text that does not parse is refused with an alert.
         /// </summary>
         private void PopulatedGvList()
         {
@@ -73,6 +73,13 @@ namespace IXRARIO.WEB.Form.Enquiry
             string endDate = string.Empty;
             if ((!string.IsNullOrEmpty(txtStartDate.Text)) && (!string.IsNullOrEmpty(txtEndDate.Text)))
             {
+                DateTime date;
+                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out date) || !DateTime.TryParse(txtEndDate.Text.Trim(), out date))
+                {
+                    script = "Please Enter Valid Date!";
+                    ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
+                    return;
+                }
                 startDate = DateTime.Parse(txtStartDate.Text.Trim()).ToString("ddMMMyyyy");
                 endDate = DateTime.Parse(txtEndDate.Text.Trim()).ToString("ddMMMyyyy");
             }
@@ -87,12 +94,14 @@ namespace IXRARIO.WEB.Form.Enquiry
             DataTable dt = objRepository.GetDataTable(txtSearch.Text, startDate, endDate);
             gvList.DataSource = dt;
             gvList.DataBind();
-            // The count label is set only when rows exist. With no rows it keeps whatever text it
-            // had before.
             if (dt != null && dt.Rows.Count > 0)
             {
                 var totalCount = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + totalCount + " Row Found";
+            }
+            else
+            {
+                lblCount.Text = string.Empty;
             }
         }
         /// <summary>
@@ -122,6 +131,7 @@ namespace IXRARIO.WEB.Form.Enquiry
             }
             else
             {
+                hfCustomerId.Value = string.Empty;
                 script = "customer does not registerd!";
                 ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
             }

@@ -54,6 +54,13 @@ namespace IXRARIO.WEB.Form.Outlet
             string fdate = string.Empty, tdate = string.Empty;
             if (!string.IsNullOrEmpty(txtStartDate.Text) && !string.IsNullOrEmpty(txtEndDate.Text))
             {
+                DateTime date;
+                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out date) || !DateTime.TryParse(txtEndDate.Text.Trim(), out date))
+                {
+                    script = "Please Enter Valid Date!";
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                    return;
+                }
                 fdate = DateTime.Parse(txtStartDate.Text.Trim()).ToString("ddMMMyyyy");
                 tdate = DateTime.Parse(txtEndDate.Text.Trim()).ToString("ddMMMyyyy");
             }
@@ -70,7 +77,7 @@ namespace IXRARIO.WEB.Form.Outlet
             }
 
             objRepository = new ComplainRepository();
-            DataTable dt = objRepository.GetDataTable("",branch, fdate, tdate);
+            DataTable dt = objRepository.GetDataTable(searchText,branch, fdate, tdate);
             gvList.DataSource = dt;
             gvList.DataBind();
             if (dt != null && dt.Rows.Count > 0)
@@ -78,12 +85,16 @@ namespace IXRARIO.WEB.Form.Outlet
                 var grtotalRow = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + grtotalRow + " Complain Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
         }
 
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
         protected void btnSearch_ServerClick(object sender, EventArgs e)
         {
@@ -111,6 +122,7 @@ namespace IXRARIO.WEB.Form.Outlet
             }
             else
             {
+                hfCustomerId.Value = null;
                 script = "customer does not registerd! please register first!";
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
             }
@@ -279,32 +291,44 @@ namespace IXRARIO.WEB.Form.Outlet
         }
         private void PrintComplain(string complain)
         {
-            CrystalDecisions.CrystalReports.Engine.ReportDocument rptDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
-            DataTable dt = ((IXRARIO.INTERFACE.Interface.IReportRepository)new IXRARIO.REPOSITORY.Repository.ReportRepository()).GetComplainReceipt(complain);
-            rptDoc.Load((Server.MapPath("~/Form/Report/Creport/CRComplainReceipt.rpt")));
-            if (dt.Rows.Count > 0)
-            {     
-                CompanyProfile info = ((IXRARIO.REPOSITORY.Interface.ICompanyRepository)new IXRARIO.REPOSITORY.Repository.CompanyRepository()).GetByID(1);
-                rptDoc.SetDataSource(dt);
-                rptDoc.SetParameterValue("@Company", info.Name);
-                rptDoc.SetParameterValue("@Address", info.Address);
-                rptDoc.SetParameterValue("@Email", info.Email);
-                rptDoc.SetParameterValue("@Mobile", info.Mobile);
+            CrystalDecisions.CrystalReports.Engine.ReportDocument rptDoc = null;
+            try
+            {
+                rptDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                DataTable dt = ((IXRARIO.INTERFACE.Interface.IReportRepository)new IXRARIO.REPOSITORY.Repository.ReportRepository()).GetComplainReceipt(complain);
+                rptDoc.Load((Server.MapPath("~/Form/Report/Creport/CRComplainReceipt.rpt")));
+                if (dt.Rows.Count > 0)
+                {     
+                    CompanyProfile info = ((IXRARIO.REPOSITORY.Interface.ICompanyRepository)new IXRARIO.REPOSITORY.Repository.CompanyRepository()).GetByID(1);
+                    rptDoc.SetDataSource(dt);
+                    rptDoc.SetParameterValue("@Company", info.Name);
+                    rptDoc.SetParameterValue("@Address", info.Address);
+                    rptDoc.SetParameterValue("@Email", info.Email);
+                    rptDoc.SetParameterValue("@Mobile", info.Mobile);
                 
-                rptDoc.SetParameterValue("@PrintBy", Session["UserFullName"].ToString());
+                    rptDoc.SetParameterValue("@PrintBy", Session["UserFullName"].ToString());
                 
-                string FileName = SystemUId + "_complain_" + DateTime.Now.ToString("yyyy-MM-dd-HHmmssfff") + ".pdf";
-                string FilePath = Server.MapPath("~/RDownload/") + FileName;
-                rptDoc.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, FilePath);
+                    string FileName = SystemUId + "_complain_" + DateTime.Now.ToString("yyyy-MM-dd-HHmmssfff") + ".pdf";
+                    string FilePath = Server.MapPath("~/RDownload/") + FileName;
+                    rptDoc.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, FilePath);
 
-                String Title = "popUp";
-                String Features = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
-                String openWindowForPDF = "var popup=window.open('../Report/Controller/FormShowReport.aspx?pdfPath=" + FilePath.Replace("\\", "/") + "','" + Title + "','" + Features + "')";
+                    String Title = "popUp";
+                    String Features = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    String openWindowForPDF = "var popup=window.open('../Report/Controller/FormShowReport.aspx?pdfPath=" + FilePath.Replace("\\", "/") + "','" + Title + "','" + Features + "')";
 
-                ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", openWindowForPDF, true);
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", openWindowForPDF, true);
 
-                rptDoc.Close();
-                rptDoc.Dispose();
+                    rptDoc.Close();
+                    rptDoc.Dispose();
+                }
+            }
+            finally
+            {
+                if (rptDoc != null)
+                {
+                    rptDoc.Close();
+                    rptDoc.Dispose();
+                }
             }
         }
         protected void btnUpdate_Click(object sender, EventArgs e)

@@ -56,6 +56,10 @@ namespace IXRARIO.WEB.Form.Outlet
                 string countTotalRow = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + countTotalRow + " Row Found";
             }
+            else
+            {
+                lblCount.Text = string.Empty;
+            }
         }
         #endregion
 
@@ -63,7 +67,7 @@ namespace IXRARIO.WEB.Form.Outlet
         protected void gvList_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvList.PageIndex = e.NewPageIndex;
-            PopulatedGvList("");
+            PopulatedGvList(txtSearch.Text.Trim());
         }
         #endregion
 
@@ -201,7 +205,7 @@ namespace IXRARIO.WEB.Form.Outlet
                     {
 
                         oResult.SqlError = oResult.SqlError.Replace("'", " ");
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(Page, Page.GetType(), "Error!", script, true);
 
                     }
@@ -209,7 +213,7 @@ namespace IXRARIO.WEB.Form.Outlet
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(Page, Page.GetType(), "Error!", script, true);
             }
 

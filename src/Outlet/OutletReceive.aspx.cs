@@ -84,7 +84,7 @@ namespace IXRARIO.WEB.Form.Outlet
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }
@@ -103,7 +103,7 @@ namespace IXRARIO.WEB.Form.Outlet
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }
@@ -122,7 +122,7 @@ namespace IXRARIO.WEB.Form.Outlet
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }

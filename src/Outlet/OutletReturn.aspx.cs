@@ -232,8 +232,13 @@ namespace IXRARIO.WEB.Form.Outlet
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
                 return;
             }
-            // int.Parse throws on a non-numeric or decimal entry, which is not caught here. Only
-            // more than stock is blocked, so zero or a negative quantity gets through.
+            int qty;
+            if (!int.TryParse(txtReturnQty.Text.Trim(), out qty) || qty <= 0)
+            {
+                script = "Please Enter Valid Delivery Quantity!";
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                return;
+            }
             if (int.Parse(txtReturnQty.Text) > int.Parse(stockRow["BalanceQty"].ToString()))
             {
                 script = "Not Sufficient Stock!";
@@ -273,8 +278,13 @@ namespace IXRARIO.WEB.Form.Outlet
             if (!string.IsNullOrEmpty(lblID.Text))
             {
                 objTempRepository = new ShopReturnTempRepository();
-                // The delete result is not checked; the grid is rebound either way.
+                // A failed delete is shown; the grid is rebound either way.
                 oResult =  objTempRepository.Delete(int.Parse(lblID.Text));
+                if (!oResult.ResultState)
+                {
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
+                    ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+                }
 
                 PopulatedGvList();
             }

@@ -232,8 +232,13 @@ namespace IXRARIO.WEB.Form.Outlet
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
                 return;
             }
-            // Input that is not a whole number throws here without being caught. Zero and negative
-            // quantities are not rejected.
+            int qty;
+            if (!int.TryParse(txtDeliveryQty.Text.Trim(), out qty) || qty <= 0)
+            {
+                script = "Please Enter Valid Delivery Quantity!";
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                return;
+            }
             if (int.Parse(txtDeliveryQty.Text) > int.Parse(stockRow["BalanceQty"].ToString()))
             {
                 script = "Not Sufficient Stock!";
@@ -271,6 +276,11 @@ namespace IXRARIO.WEB.Form.Outlet
             {
                 objTempRepository = new TransferTempRepository();
                 oResult =  objTempRepository.Delete(int.Parse(lblID.Text));
+                if (!oResult.ResultState)
+                {
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
+                    ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
+                }
 
                 PopulatedGvList();
             }
@@ -326,8 +336,7 @@ namespace IXRARIO.WEB.Form.Outlet
 
         #region "Pending Tab"
         /// <summary>
-        /// Lists transfers pending for this branch. lblCount is set only when rows exist, so after
-        /// the last one is handled it keeps the previous text.
+        /// Lists transfers pending for this branch; lblCount is emptied when none is left.
         /// </summary>
         private void PopulatedPendingList()
         {
@@ -341,6 +350,10 @@ namespace IXRARIO.WEB.Form.Outlet
             {
                 string count = dt.Rows.Count.ToString();
                 lblCount.Text = "Total " + count + " Pending Record Found";
+            }
+            else
+            {
+                lblCount.Text = string.Empty;
             }
 
         }

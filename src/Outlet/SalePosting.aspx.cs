@@ -154,6 +154,13 @@ namespace IXRARIO.WEB.Form.Outlet
                 return;
             }
 
+            int qty;
+            if (!int.TryParse(txtSaleQty.Text.Trim(), out qty) || qty <= 0)
+            {
+                script = "Please Enter Valid Delivery Quantity!";
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
+                return;
+            }
             if (int.Parse(txtSaleQty.Text) > int.Parse(txtStockQty.Text))
             {
                 script = "Not Sufficient Stock!";
@@ -193,7 +200,7 @@ namespace IXRARIO.WEB.Form.Outlet
                 }
                 else
                 {
-                    script = "alert('" + oResult.SqlError + "');";
+                    script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                     ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                 }
             }
@@ -217,7 +224,7 @@ namespace IXRARIO.WEB.Form.Outlet
                     {
                         model.CustomerId = int.Parse(hfCustomerId.Value);
                     }
-                    model.MobileNo = txtMobile.Text.Trim().Substring(0, 11);
+                    model.MobileNo = txtMobile.Text.Trim().Substring(0, Math.Min(11, txtMobile.Text.Trim().Length));
                     model.SaleDate = DateTime.Parse(txtDate.Text.Trim());
                     decimal cartSaleTotal;
                     decimal cartCostTotal;
@@ -250,14 +257,14 @@ namespace IXRARIO.WEB.Form.Outlet
                     }
                     else
                     {
-                        script = "alert('" + oResult.SqlError + "');";
+                        script = "alert('" + HttpUtility.JavaScriptStringEncode(oResult.SqlError) + "');";
                         ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
                     }
                 }
             }
             catch (Exception ex)
             {
-                script = "alert('" + ex.Message + "');";
+                script = "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');";
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "Error!", script, true);
             }
         }
@@ -284,42 +291,55 @@ namespace IXRARIO.WEB.Form.Outlet
             gvList.DataSource = null;
             gvList.DataBind();
             txtDate.Text = DateTime.Now.ToString("yyyy-MM-dd");
-            txtSearch.Text = txtTotalAmt.Text = txtDiscountAmt.Text = txtNetAmt.Text = txtPaidAmt.Text = txtCreditAmt.Text = string.Empty;
+            txtSearch.Text = txtMobile.Text = txtTotalAmt.Text = txtDiscountAmt.Text = txtNetAmt.Text = txtPaidAmt.Text = txtCreditAmt.Text = string.Empty;
             hfTotalCost.Value = null;
+            hfCustomerId.Value = null;
             ddlPaymentType.SelectedIndex = 0;
         }
 
         private void PrintSaleVoucher(string invoice)
         {
-            ReportDocument report = new ReportDocument();
-            IReportRepository objRepository = new ReportRepository();
-            DataTable InvoiceDt = objRepository.GetInvoiceDetail(invoice);
-            report.Load(Server.MapPath("~/Form/Report/Creport/CRSaleInvoice.rpt"));
-            if (InvoiceDt.Rows.Count > 0)
-            {                
-                ICompanyRepository company = new CompanyRepository();
-                CompanyProfile objCompany = company.GetByID(1);
+            ReportDocument report = null;
+            try
+            {
+                report = new ReportDocument();
+                IReportRepository objRepository = new ReportRepository();
+                DataTable InvoiceDt = objRepository.GetInvoiceDetail(invoice);
+                report.Load(Server.MapPath("~/Form/Report/Creport/CRSaleInvoice.rpt"));
+                if (InvoiceDt.Rows.Count > 0)
+                {                
+                    ICompanyRepository company = new CompanyRepository();
+                    CompanyProfile objCompany = company.GetByID(1);
 
-                report.SetDataSource(InvoiceDt);
-                report.SetParameterValue("@Company", objCompany.Name);
-                report.SetParameterValue("@Address", objCompany.Address);
-                report.SetParameterValue("@Email", objCompany.Email);
-                report.SetParameterValue("@Mobile", objCompany.Mobile);
-                report.SetParameterValue("@Website", objCompany.Website);
-                report.SetParameterValue("@PrintBy",Session["UserFullName"].ToString());
-                report.SetParameterValue("@Branch", "");
+                    report.SetDataSource(InvoiceDt);
+                    report.SetParameterValue("@Company", objCompany.Name);
+                    report.SetParameterValue("@Address", objCompany.Address);
+                    report.SetParameterValue("@Email", objCompany.Email);
+                    report.SetParameterValue("@Mobile", objCompany.Mobile);
+                    report.SetParameterValue("@Website", objCompany.Website);
+                    report.SetParameterValue("@PrintBy",Session["UserFullName"].ToString());
+                    report.SetParameterValue("@Branch", "");
 
-                string fileName = SystemUId + "_inv_" + DateTime.Now.ToString("yyyy-MM-dd-HHmmssfff") + ".pdf";
-                string Filepath = (Server.MapPath("~/RDownload/") + fileName);
-                report.ExportToDisk(ExportFormatType.PortableDocFormat, Filepath);
+                    string fileName = SystemUId + "_inv_" + DateTime.Now.ToString("yyyy-MM-dd-HHmmssfff") + ".pdf";
+                    string Filepath = (Server.MapPath("~/RDownload/") + fileName);
+                    report.ExportToDisk(ExportFormatType.PortableDocFormat, Filepath);
 
-                string winName = "popUp";
-                string features = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
-                string createScript = "var popup=window.open('../Report/Controller/FormShowReport.aspx?pdfPath=" + Filepath.Replace("\\", "/") + "','" + winName + "','" + features + "')";
-                ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", createScript, true);
+                    string winName = "popUp";
+                    string features = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    string createScript = "var popup=window.open('../Report/Controller/FormShowReport.aspx?pdfPath=" + Filepath.Replace("\\", "/") + "','" + winName + "','" + features + "')";
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", createScript, true);
 
-                report.Close();
-                report.Dispose();
+                    report.Close();
+                    report.Dispose();
+                }
+            }
+            finally
+            {
+                if (report != null)
+                {
+                    report.Close();
+                    report.Dispose();
+                }
             }
         }
 
@@ -392,6 +412,7 @@ namespace IXRARIO.WEB.Form.Outlet
             }
             else
             {
+                hfCustomerId.Value = null;
                 script = "customer does not registerd!";
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
             }
