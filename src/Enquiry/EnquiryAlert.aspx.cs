@@ -73,15 +73,15 @@ namespace IXRARIO.WEB.Form.Enquiry
             string endDate = string.Empty;
             if ((!string.IsNullOrEmpty(txtStartDate.Text)) && (!string.IsNullOrEmpty(txtEndDate.Text)))
             {
-                DateTime date;
-                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out date) || !DateTime.TryParse(txtEndDate.Text.Trim(), out date))
+                DateTime sDate, eDate;
+                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out sDate) || !DateTime.TryParse(txtEndDate.Text.Trim(), out eDate))
                 {
                     script = "Please Enter Valid Date!";
                     ScriptManager.RegisterStartupScript(this, GetType(), "showalert", "alert('" + script + "');", true);
                     return;
                 }
-                startDate = DateTime.Parse(txtStartDate.Text.Trim()).ToString("ddMMMyyyy");
-                endDate = DateTime.Parse(txtEndDate.Text.Trim()).ToString("ddMMMyyyy");
+                startDate = sDate.ToString("ddMMMyyyy");
+                endDate = eDate.ToString("ddMMMyyyy");
             }
             else
             {

@@ -54,15 +54,15 @@ namespace IXRARIO.WEB.Form.Outlet
             string fdate = string.Empty, tdate = string.Empty;
             if (!string.IsNullOrEmpty(txtStartDate.Text) && !string.IsNullOrEmpty(txtEndDate.Text))
             {
-                DateTime date;
-                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out date) || !DateTime.TryParse(txtEndDate.Text.Trim(), out date))
+                DateTime sDate, eDate;
+                if (!DateTime.TryParse(txtStartDate.Text.Trim(), out sDate) || !DateTime.TryParse(txtEndDate.Text.Trim(), out eDate))
                 {
                     script = "Please Enter Valid Date!";
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
                     return;
                 }
-                fdate = DateTime.Parse(txtStartDate.Text.Trim()).ToString("ddMMMyyyy");
-                tdate = DateTime.Parse(txtEndDate.Text.Trim()).ToString("ddMMMyyyy");
+                fdate = sDate.ToString("ddMMMyyyy");
+                tdate = eDate.ToString("ddMMMyyyy");
             }
             else
             {
