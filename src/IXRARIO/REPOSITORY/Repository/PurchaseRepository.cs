@@ -13,8 +13,6 @@ namespace IXRARIO.REPOSITORY.Repository
         {
             return DbGateway.Run(db =>
             {
-                DataTable lines = db.Query("SELECT Quantity FROM PurchaseTemp WHERE UserId = @UserId", "@UserId", provider.CreateBy);
-                if (lines.Select("Quantity < 0").Length > 0) throw new Exception("Quantity cannot be less than zero!");
                 long id = db.InsertId("INSERT INTO PurchaseMaster (ChalanNo, SupplierId, PurchaseDate, PurchaseTotal, Narration, Status, CreateBy, CreateDate)"
                     + " SELECT @ChalanNo, @SupplierId, @PurchaseDate, SUM(Quantity * UnitPrice), @Narration, 'P', @UserId, @CreateDate FROM PurchaseTemp WHERE UserId = @UserId",
                     "@ChalanNo", provider.ChalanNo, "@SupplierId", provider.SupplierId, "@PurchaseDate", provider.PurchaseDate, "@Narration", provider.Narration,

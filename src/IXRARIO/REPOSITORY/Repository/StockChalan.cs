@@ -110,7 +110,6 @@ namespace IXRARIO.REPOSITORY.Repository
         /// <summary>Takes the quantity out of central stock (branch null) or the branch's stock, refusing a balance below zero.</summary>
         public static void Take(DbGateway db, object branchId, object productId, int quantity)
         {
-            if (quantity < 0) throw new Exception("Quantity cannot be less than zero!");
             if (db.Exec("UPDATE " + (branchId == null ? "CentralStock" : "BranchStock") + " SET BalanceQty = BalanceQty - @Qty, LastUpdate = NOW()"
                 + " WHERE ProductId = @ProductId AND BalanceQty >= @Qty" + (branchId == null ? "" : " AND BranchId = @BranchId"),
                 "@Qty", quantity, "@ProductId", productId, "@BranchId", branchId) == 0)
