@@ -89,7 +89,7 @@ namespace IXRARIO.WEB.Form.Admin
                 var menuList = objMenuRepository.GetStringValue(int.Parse(ddlUserlist.SelectedValue));
                 if (!string.IsNullOrEmpty(menuList))
                 {
-                    this.GetUserMenu(menuList);
+                    this.CheckUserMenu(menuList);
                 }
             }
             else
@@ -97,7 +97,7 @@ namespace IXRARIO.WEB.Form.Admin
                 Response.Redirect(Request.RawUrl);
             }
         }
-        private void GetUserMenu(string menuList)
+        private void CheckUserMenu(string menuList)
         {
             string[] arrayMenuList = menuList.Split(',');
             foreach (DataListItem item in this.rptMenu.Items)

@@ -112,13 +112,13 @@ namespace IXRARIO.WEB.Form.Outlet
             }
             ICustomerRepository obj = new CustomerRepository();
             
-            CustomerInfo provider = obj.GetByMobileNo(txtMobile.Text);
-            if (provider.ID != 0)
+            CustomerInfo objCustomer = obj.GetByMobileNo(txtMobile.Text);
+            if (objCustomer.ID != 0)
             {
-                hfCustomerId.Value = provider.ID.ToString();
-                txtCustomerName.Text = provider.Name.Trim();
-                txtMobile.Text = provider.Mobile.Trim();
-                txtAddress.Text = provider.Address.Trim();
+                hfCustomerId.Value = objCustomer.ID.ToString();
+                txtCustomerName.Text = objCustomer.Name.Trim();
+                txtMobile.Text = objCustomer.Mobile.Trim();
+                txtAddress.Text = objCustomer.Address.Trim();
             }
             else
             {

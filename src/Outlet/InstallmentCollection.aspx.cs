@@ -236,10 +236,10 @@ namespace IXRARIO.WEB.Form.Outlet
 
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                string variable = gvList.DataKeys[e.Row.RowIndex].Value.ToString();
+                string installmentId = gvList.DataKeys[e.Row.RowIndex].Value.ToString();
                 GridView gvInvoiceDetails = e.Row.FindControl("gvDetails") as GridView;
                 objRepository = new InstallmentRepository();
-                DataTable dt = objRepository.GetInstallDetailById(variable);
+                DataTable dt = objRepository.GetInstallDetailById(installmentId);
                 gvInvoiceDetails.DataSource = dt;
 
 

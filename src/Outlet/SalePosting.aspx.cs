@@ -213,7 +213,7 @@ namespace IXRARIO.WEB.Form.Outlet
 
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            int vat = 100;
+            int percentFactor = 100;
             try
             {
                 if (IsValidForAction())
@@ -232,7 +232,7 @@ namespace IXRARIO.WEB.Form.Outlet
                     model.TotalCostAmount = cartCostTotal;
                     model.TotalSaleAmount = cartSaleTotal;
                     model.TotalDiscAmount = decimal.Parse(txtDiscountAmt.Text.Trim());
-                    model.DiscPercent = (model.TotalDiscAmount * vat) / model.TotalSaleAmount;
+                    model.DiscPercent = (model.TotalDiscAmount * percentFactor) / model.TotalSaleAmount;
                     model.NetAmount = model.TotalSaleAmount - model.TotalDiscAmount;
                     model.PaidAmount = decimal.Parse(txtPaidAmt.Text.Trim());
                     model.CreditAmount = decimal.Parse(txtCreditAmt.Text.Trim());
@@ -303,13 +303,13 @@ namespace IXRARIO.WEB.Form.Outlet
             try
             {
                 report = new ReportDocument();
-                IReportRepository objRepository = new ReportRepository();
-                DataTable InvoiceDt = objRepository.GetInvoiceDetail(invoice);
+                IReportRepository objReportRepository = new ReportRepository();
+                DataTable InvoiceDt = objReportRepository.GetInvoiceDetail(invoice);
                 report.Load(Server.MapPath("~/Form/Report/Creport/CRSaleInvoice.rpt"));
                 if (InvoiceDt.Rows.Count > 0)
                 {                
-                    ICompanyRepository company = new CompanyRepository();
-                    CompanyProfile objCompany = company.GetByID(1);
+                    ICompanyRepository objCompanyRepository = new CompanyRepository();
+                    CompanyProfile objCompany = objCompanyRepository.GetByID(1);
 
                     report.SetDataSource(InvoiceDt);
                     report.SetParameterValue("@Company", objCompany.Name);

@@ -438,7 +438,7 @@ namespace IXRARIO.WEB.Form.Setup
                 // lower-cased extension is kept from the client's file name.
                 string NewFileName = Guid.NewGuid().ToString().ToUpper();
                 string fileExtension = Path.GetExtension(FileUploadPhoto.FileName).ToString().ToLower();
-                string fileName = Server.MapPath("~/Product//" + NewFileName.Trim() + fileExtension.Trim());
+                string filePath = Server.MapPath("~/Product//" + NewFileName.Trim() + fileExtension.Trim());
                 try
                 {
                     string conType = FileUploadPhoto.PostedFile.ContentType;
@@ -452,11 +452,11 @@ namespace IXRARIO.WEB.Form.Setup
                         if (fileSize <= 1048576)
                         {
                             // Output is always re-encoded as JPEG, whatever the source format.
-                            int newWidth = 272;
+                            int newHeight = 272;
                             using (Bitmap originalBMP = new Bitmap(FileUploadPhoto.PostedFile.InputStream))
-                            using (System.Drawing.Image resizedImage = ScaleImage(originalBMP, newWidth))
+                            using (System.Drawing.Image resizedImage = ScaleImage(originalBMP, newHeight))
                             {
-                                resizedImage.Save(fileName, ImageFormat.Jpeg);
+                                resizedImage.Save(filePath, ImageFormat.Jpeg);
                             }
                             hfFileName.Value = NewFileName.Trim() + fileExtension.Trim();
                             labelPhoto.Text = "Image Uploaded";

@@ -110,8 +110,8 @@ namespace IXRARIO.WEB.Form.Report.Controller
                         rptDocument.ExportToDisk(ExportFormatType.PortableDocFormat, filePath);
 
                         string popupName = "popUp";
-                        string featuresPanel = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
-                        string JavaScriptFunction = "var popup=window.open('FormShowReport.aspx?pdfPath=" + filePath.Replace("\\", "/") + "','" + popupName + "','" + featuresPanel + "')";
+                        string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                        string JavaScriptFunction = "var popup=window.open('FormShowReport.aspx?pdfPath=" + filePath.Replace("\\", "/") + "','" + popupName + "','" + windowFeatures + "')";
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", JavaScriptFunction, true);
 
                         rptDocument.Close();
