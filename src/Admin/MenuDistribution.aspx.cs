@@ -183,7 +183,7 @@ namespace IXRARIO.WEB.Form.Admin
             return selectedMenu.Substring(0, myStrLength - 1);
         }
 
-        private void SelectAllMenuChekbox()
+        private void SelectAllMenuCheckbox()
         {
             foreach (DataListItem item in this.rptMenu.Items)
             {
@@ -271,7 +271,7 @@ namespace IXRARIO.WEB.Form.Admin
 
         protected void btnSelectALL_Click(object sender, EventArgs e)
         {
-            this.SelectAllMenuChekbox();
+            this.SelectAllMenuCheckbox();
         }
 
         protected void btnClearAll_Click(object sender, EventArgs e)

@@ -41,7 +41,7 @@ namespace IXRARIO.WEB.Form.Enquiry
                 // The enquiry date defaults to today as yyyy-MM-dd, which DateTime.Parse in
                 // btnSave_Click accepts.
                 txtEnruiryDate.Text = DateTime.Now.ToString("yyyy-MM-dd");
-                PopulatedExecitiveList();
+                PopulatedExecutiveList();
                 PopulatedGvList();
             }
         }
@@ -50,7 +50,7 @@ namespace IXRARIO.WEB.Form.Enquiry
         /// placeholder with value -1 at index 0. IsValidForAction rejects index 0, so the
         /// placeholder must stay first.
         /// </summary>
-        private void PopulatedExecitiveList()
+        private void PopulatedExecutiveList()
         {
             objRepository = new EnquiryRepository();
             DataTable dt = objRepository.GetExecutives();

@@ -110,9 +110,9 @@ namespace IXRARIO.WEB.Form.Outlet
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);
                 return;
             }
-            ICustomerRepository obj = new CustomerRepository();
+            ICustomerRepository objCustomerRepository = new CustomerRepository();
             
-            CustomerInfo objCustomer = obj.GetByMobileNo(txtMobile.Text);
+            CustomerInfo objCustomer = objCustomerRepository.GetByMobileNo(txtMobile.Text);
             if (objCustomer.ID != 0)
             {
                 hfCustomerId.Value = objCustomer.ID.ToString();
@@ -289,13 +289,13 @@ namespace IXRARIO.WEB.Form.Outlet
             GenerateComplainNo();
            
         }
-        private void PrintComplain(string complain)
+        private void PrintComplain(string complainNo)
         {
             CrystalDecisions.CrystalReports.Engine.ReportDocument rptDoc = null;
             try
             {
                 rptDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
-                DataTable dt = ((IXRARIO.INTERFACE.Interface.IReportRepository)new IXRARIO.REPOSITORY.Repository.ReportRepository()).GetComplainReceipt(complain);
+                DataTable dt = ((IXRARIO.INTERFACE.Interface.IReportRepository)new IXRARIO.REPOSITORY.Repository.ReportRepository()).GetComplainReceipt(complainNo);
                 rptDoc.Load((Server.MapPath("~/Form/Report/Creport/CRComplainReceipt.rpt")));
                 if (dt.Rows.Count > 0)
                 {     

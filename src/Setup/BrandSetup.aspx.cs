@@ -142,11 +142,11 @@ namespace IXRARIO.WEB.Form.Setup
             var row = (GridViewRow)((ImageButton)sender).NamingContainer;
 
             var id = (Label)row.FindControl("lblID");
-            var pName = (Label)row.FindControl("lblBrandName");
+            var brandName = (Label)row.FindControl("lblBrandName");
             var status = (Label)row.FindControl("lblStatus");
 
             hfId.Value = id.Text;
-            txtBrandName.Text = pName.Text;
+            txtBrandName.Text = brandName.Text;
             chkIsActive.Checked = Convert.ToBoolean(status.Text);
             btnSave.Visible = false;
             btnUpdate.Visible = true;

@@ -66,7 +66,7 @@ namespace IXRARIO.WEB.Form.Setup
             var row = (GridViewRow)((ImageButton)sender).NamingContainer;
 
             var id = (Label)row.FindControl("lblID");
-            var pName = (Label)row.FindControl("lblCustomerName");
+            var customerName = (Label)row.FindControl("lblCustomerName");
             var gurdianName = (Label)row.FindControl("lblGurdian");
             var mobileNo = (Label)row.FindControl("lblMobileNo");
             var nid = (Label)row.FindControl("lblNID");
@@ -75,7 +75,7 @@ namespace IXRARIO.WEB.Form.Setup
             var status = (Label)row.FindControl("lblStatus");
 
             hfId.Value = id.Text;
-            txtCustomerName.Text = pName.Text;
+            txtCustomerName.Text = customerName.Text;
             txtGurdian.Text = gurdianName.Text;
             txtNationalId.Text = nid.Text;
             txtMobileNo.Text = mobileNo.Text;

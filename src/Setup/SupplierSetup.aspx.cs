@@ -158,7 +158,7 @@ namespace IXRARIO.WEB.Form.Setup
             var row = (GridViewRow)((ImageButton)sender).NamingContainer;
 
             var id = (Label)row.FindControl("lblID");
-            var pName = (Label)row.FindControl("lblSupplierName");
+            var supplierName = (Label)row.FindControl("lblSupplierName");
             var nid = (Label)row.FindControl("lblNID");
             var mobileNo = (Label)row.FindControl("lblMobileNo");
             var email = (Label)row.FindControl("lblEmail");
@@ -166,7 +166,7 @@ namespace IXRARIO.WEB.Form.Setup
             var status = (Label)row.FindControl("lblStatus");
 
             hfId.Value = id.Text;
-            txtSupplierName.Text = pName.Text;
+            txtSupplierName.Text = supplierName.Text;
             txtMobileNo.Text = mobileNo.Text;
             txtEmail.Text = email.Text;
             txtAddress.Text = address.Text;

@@ -44,7 +44,7 @@ namespace IXRARIO.WEB.Form.Report.Controller
                 this.PopulatedStockBranchList();
                 this.PopulatedStockGroupList();
                 this.PopulatedStockProductList();
-                this.PopulaterTransferBranchList();
+                this.PopulatedTransferBranchList();
                 this.PopulatedReturnBranchList();
             }
            
@@ -703,7 +703,7 @@ namespace IXRARIO.WEB.Form.Report.Controller
         #endregion
 
         #region Branch Transfer
-        private void PopulaterTransferBranchList()
+        private void PopulatedTransferBranchList()
         {
 
             IBranchRepository objRepository = new BranchRepository();

@@ -39,8 +39,8 @@ namespace IXRARIO.WEB.Form.Report.Controller
         private void PopulatedProductList()
         {
             ddlProductList.Items.Clear();
-            IProductRepository objProdObj = new ProductRepository();
-            ddlProductList.DataSource = objProdObj.GetProductByGroupId(ddlGroupList.SelectedValue);
+            IProductRepository objProduct = new ProductRepository();
+            ddlProductList.DataSource = objProduct.GetProductByGroupId(ddlGroupList.SelectedValue);
             ddlProductList.DataTextField = "ProductName";
             ddlProductList.DataValueField = "ID";
             ddlProductList.DataBind();

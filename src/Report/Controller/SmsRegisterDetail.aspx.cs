@@ -85,8 +85,8 @@ namespace IXRARIO.WEB.Form.Report.Controller
         private void PopulatedInstallmentAlert()
         {
            
-            IInstallmentRepository obj = new InstallmentRepository();
-            DataTable dt = obj.GetInstallmentAlert(1);
+            IInstallmentRepository objInstallment = new InstallmentRepository();
+            DataTable dt = objInstallment.GetInstallmentAlert(1);
             gvlistInstallment.DataSource = dt;
             gvlistInstallment.DataBind();
             if (dt != null && dt.Rows.Count > 0)
