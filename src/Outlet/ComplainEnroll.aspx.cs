@@ -295,11 +295,11 @@ namespace IXRARIO.WEB.Form.Outlet
             try
             {
                 rptDoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
-                DataTable dt = ((IXRARIO.INTERFACE.Interface.IReportRepository)new IXRARIO.REPOSITORY.Repository.ReportRepository()).GetComplainReceipt(complainNo);
+                DataTable dt = new ReportRepository().GetComplainReceipt(complainNo);
                 rptDoc.Load((Server.MapPath("~/Form/Report/Creport/CRComplainReceipt.rpt")));
                 if (dt.Rows.Count > 0)
                 {     
-                    CompanyProfile info = ((IXRARIO.REPOSITORY.Interface.ICompanyRepository)new IXRARIO.REPOSITORY.Repository.CompanyRepository()).GetByID(1);
+                    CompanyProfile info = new CompanyRepository().GetByID(1);
                     rptDoc.SetDataSource(dt);
                     rptDoc.SetParameterValue("@Company", info.Name);
                     rptDoc.SetParameterValue("@Address", info.Address);

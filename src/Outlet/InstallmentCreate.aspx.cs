@@ -161,7 +161,7 @@ namespace IXRARIO.WEB.Form.Outlet
 
             }
 
-            if (hfBranchId.Value.ToString() != UserBranchId.ToString())
+            if (hfBranchId.Value != UserBranchId)
             {
                 script = "Can not Posting Other Branch Sale Voucher";
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "showalert", "alert('" + script + "');", true);

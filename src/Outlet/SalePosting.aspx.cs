@@ -241,7 +241,7 @@ namespace IXRARIO.WEB.Form.Outlet
                     {
                         model.PaymentStatus = 1;
                     }
-                    model.MOP = ddlPaymentType.SelectedValue.ToString().Trim();
+                    model.MOP = ddlPaymentType.SelectedValue.Trim();
                     model.Narration = txtNarration.Text.Trim();
                     model.CreateBy = SystemUId;
                     model.CreateDate = DateTime.Now;

@@ -189,9 +189,9 @@ namespace IXRARIO.WEB.Form.Setup
                     provider.ModelNo = txtModelNo.Text.Trim();
                     // Validation has already ruled out the "-1" placeholder, so these parse real
                     // IDs. They are parsed as int first, then widened to decimal.
-                    provider.GroupId = (decimal)int.Parse(ddlGroupList.SelectedValue);
-                    provider.BrandId = (decimal)int.Parse(ddlBrandList.SelectedValue);
-                    provider.SupplierId = (decimal)int.Parse(ddlSupplierList.SelectedValue);
+                    provider.GroupId = int.Parse(ddlGroupList.SelectedValue);
+                    provider.BrandId = int.Parse(ddlBrandList.SelectedValue);
+                    provider.SupplierId = int.Parse(ddlSupplierList.SelectedValue);
                     // hfFileName is set by btnUpload_Click or btnSelect_Click and survives
                     // postbacks. GetFileName keeps only the last path segment, so no directory
                     // part reaches the record.
@@ -267,9 +267,9 @@ namespace IXRARIO.WEB.Form.Setup
                     provider.ProductName = txtProductName.Text.Trim();
                     provider.BarCode = txtBarCode.Text.Trim();
                     provider.ModelNo = txtModelNo.Text.Trim();
-                    provider.GroupId = (decimal)int.Parse(ddlGroupList.SelectedValue);
-                    provider.BrandId = (decimal)int.Parse(ddlBrandList.SelectedValue);
-                    provider.SupplierId = (decimal)int.Parse(ddlSupplierList.SelectedValue);
+                    provider.GroupId = int.Parse(ddlGroupList.SelectedValue);
+                    provider.BrandId = int.Parse(ddlBrandList.SelectedValue);
+                    provider.SupplierId = int.Parse(ddlSupplierList.SelectedValue);
                     if (!string.IsNullOrEmpty(hfFileName.Value))
                     {
                         provider.Photo = Path.GetFileName(hfFileName.Value);
@@ -437,7 +437,7 @@ namespace IXRARIO.WEB.Form.Setup
                 // A fresh GUID name keeps uploads from overwriting each other. Only the
                 // lower-cased extension is kept from the client's file name.
                 string NewFileName = Guid.NewGuid().ToString().ToUpper();
-                string fileExtension = Path.GetExtension(FileUploadPhoto.FileName).ToString().ToLower();
+                string fileExtension = Path.GetExtension(FileUploadPhoto.FileName).ToLower();
                 string filePath = Server.MapPath("~/Product//" + NewFileName.Trim() + fileExtension.Trim());
                 try
                 {

@@ -170,9 +170,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                 {
                     if (IsSaleInvoiceValidForAction())
                     {                       
-                        objParameter.BranchId = ddlSaleInvoiceBranchList.SelectedValue.ToString();
-                        objParameter.StartDate = txtSaleInvoiceStartDate.Text.ToString().Trim();
-                        objParameter.EndDate = txtSaleInvoiceEndDate.Text.ToString().Trim();
+                        objParameter.BranchId = ddlSaleInvoiceBranchList.SelectedValue;
+                        objParameter.StartDate = txtSaleInvoiceStartDate.Text.Trim();
+                        objParameter.EndDate = txtSaleInvoiceEndDate.Text.Trim();
                         if (ddlSaleInvoiceReportType.SelectedValue == "2")
                         {
                             dt = objRepository.GetSaleSummary(objParameter.BranchId, txtSaleInvoiceNo.Text.Trim(), objParameter.StartDate, objParameter.EndDate);
@@ -358,11 +358,11 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     DataTable dt = new DataTable();
                     objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                     ReportParameter objParameter = new ReportParameter();                 
-                    objParameter.BranchId = ddlSaleFilterBranchList.SelectedValue.ToString();
-                    objParameter.ProductGroup = ddlSaleFilterGroupList.SelectedValue.ToString();
-                    objParameter.ProductName = ddlSaleFilterProductList.SelectedValue.ToString();
-                    objParameter.StartDate = txtSaleFilterSDate.Text.ToString().Trim();
-                    objParameter.EndDate = txtSaleFilterEDate.Text.ToString().Trim();
+                    objParameter.BranchId = ddlSaleFilterBranchList.SelectedValue;
+                    objParameter.ProductGroup = ddlSaleFilterGroupList.SelectedValue;
+                    objParameter.ProductName = ddlSaleFilterProductList.SelectedValue;
+                    objParameter.StartDate = txtSaleFilterSDate.Text.Trim();
+                    objParameter.EndDate = txtSaleFilterEDate.Text.Trim();
                   
                     objrpt.Load(Server.MapPath("~/Form/Report/Creport/CRProductSale.rpt"));
 
@@ -622,9 +622,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     objrpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                     string rptnme = "";                   
                     ReportParameter objParameter = new ReportParameter();
-                    objParameter.BranchId = ddlStockBranchList.SelectedValue.ToString();
-                    objParameter.ProductGroup = ddlStockGroupList.SelectedValue.ToString();
-                    objParameter.ProductName = ddlStockProductList.SelectedValue.ToString();
+                    objParameter.BranchId = ddlStockBranchList.SelectedValue;
+                    objParameter.ProductGroup = ddlStockGroupList.SelectedValue;
+                    objParameter.ProductName = ddlStockProductList.SelectedValue;
                    
                     if (ddlStockReportType.SelectedValue == "1")
                     {
@@ -923,9 +923,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     {
 
                         ReportParameter objParameter = new ReportParameter();
-                        objParameter.BranchId = ddlReturnBranchList.SelectedValue.ToString();
-                        objParameter.StartDate = txtReturnStartDate.Text.ToString().Trim();
-                        objParameter.EndDate = txtReturnEndDate.Text.ToString().Trim();
+                        objParameter.BranchId = ddlReturnBranchList.SelectedValue;
+                        objParameter.StartDate = txtReturnStartDate.Text.Trim();
+                        objParameter.EndDate = txtReturnEndDate.Text.Trim();
                         if (ddlReturnReportType.SelectedValue == "2")
                         {
                             dt = objRepository.GetReturnSummary(txtReturnChalanNo.Text.Trim()

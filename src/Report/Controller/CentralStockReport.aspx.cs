@@ -70,8 +70,8 @@ namespace IXRARIO.WEB.Form.Report.Controller
 
                     ReportParameter reportParam = new ReportParameter()
                     {
-                        ProductGroup = ddlGroupList.SelectedValue.ToString(),
-                        ProductName = ddlProductList.SelectedValue.ToString()
+                        ProductGroup = ddlGroupList.SelectedValue,
+                        ProductName = ddlProductList.SelectedValue
 
                     };
 

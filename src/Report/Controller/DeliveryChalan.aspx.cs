@@ -68,9 +68,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     {
                         ReportParameter reportParam = new ReportParameter()
                         {
-                            BranchId = ddlBranchList.SelectedValue.ToString(),
-                            StartDate = txtStartDate.Text.ToString().Trim(),
-                            EndDate = txtEndDate.Text.ToString().Trim(),
+                            BranchId = ddlBranchList.SelectedValue,
+                            StartDate = txtStartDate.Text.Trim(),
+                            EndDate = txtEndDate.Text.Trim(),
                             ProductGroup = "0",
                             ProductName = "0"
                         };

@@ -17,7 +17,7 @@ namespace IXRARIO.WEB.Form.Report.Controller
             {
                 try
                 {
-                    string filePath = (string)Request.QueryString["pdfPath"];
+                    string filePath = Request.QueryString["pdfPath"];
                     if (string.IsNullOrEmpty(filePath)) { return; }
 
                     string baseDir = Path.GetFullPath(Server.MapPath("~/RDownload/"));

@@ -61,9 +61,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     {
                         ReportParameter reportParam = new ReportParameter()
                         {
-                            SupplierId = ddlSupplierlist.SelectedValue.ToString(),
-                            StartDate = txtStartDate.Text.ToString().Trim(),
-                            EndDate = txtEndDate.Text.ToString().Trim()
+                            SupplierId = ddlSupplierlist.SelectedValue,
+                            StartDate = txtStartDate.Text.Trim(),
+                            EndDate = txtEndDate.Text.Trim()
                         };
 
                         if (ddlReportType.SelectedValue == "2")
