@@ -179,8 +179,7 @@ namespace IXRARIO.WEB.Form.Admin
                     }
                 }
             }
-            var myStrLength = selectedMenu.Length;
-            return selectedMenu.Substring(0, myStrLength - 1);
+            return selectedMenu.Substring(0, selectedMenu.Length - 1);
         }
 
         private void SelectAllMenuCheckbox()

@@ -240,8 +240,6 @@ namespace IXRARIO.WEB.Form.Setup
         }
         internal byte[] ImageToByte()
         {
-            string imgContentType = FileUploadPhoto.PostedFile.ContentType;
-
             using (var original = System.Drawing.Image.FromStream(FileUploadPhoto.PostedFile.InputStream))
             using (var image = original.GetThumbnailImage(130, 170, ThumbnailCallback, new IntPtr()))
             {

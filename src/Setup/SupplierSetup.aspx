@@ -15,7 +15,7 @@
     <div class="field"><asp:TextBox ID="txtSearch" runat="server" /> <button id="btnSearch" type="button" runat="server" onserverclick="btnSearch_ServerClick">Search</button> <asp:Label ID="lblCount" runat="server" /></div>
     <asp:GridView ID="gvList" runat="server" CssClass="grid" AutoGenerateColumns="false" AllowPaging="true" PageSize="20" OnPageIndexChanging="gvList_PageIndexChanging">
         <Columns>
-            <asp:TemplateField HeaderText="Supplier Name"><ItemTemplate><asp:Label ID="lblID" runat="server" Text='<%# Eval("ID") %>' Visible="false" /><asp:Label ID="lblNID" runat="server" Visible="false" /><asp:Label ID="lblSupplierName" runat="server" Text='<%# Eval("Name") %>' /></ItemTemplate></asp:TemplateField>
+            <asp:TemplateField HeaderText="Supplier Name"><ItemTemplate><asp:Label ID="lblID" runat="server" Text='<%# Eval("ID") %>' Visible="false" /><asp:Label ID="lblSupplierName" runat="server" Text='<%# Eval("Name") %>' /></ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="Mobile No"><ItemTemplate><asp:Label ID="lblMobileNo" runat="server" Text='<%# Eval("Mobile") %>' /></ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="Email"><ItemTemplate><asp:Label ID="lblEmail" runat="server" Text='<%# Eval("Email") %>' /></ItemTemplate></asp:TemplateField>
             <asp:TemplateField HeaderText="Address"><ItemTemplate><asp:Label ID="lblAddress" runat="server" Text='<%# Eval("Address") %>' /></ItemTemplate></asp:TemplateField>

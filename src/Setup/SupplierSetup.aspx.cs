@@ -159,7 +159,6 @@ namespace IXRARIO.WEB.Form.Setup
 
             var id = (Label)row.FindControl("lblID");
             var supplierName = (Label)row.FindControl("lblSupplierName");
-            var nid = (Label)row.FindControl("lblNID");
             var mobileNo = (Label)row.FindControl("lblMobileNo");
             var email = (Label)row.FindControl("lblEmail");
             var address = (Label)row.FindControl("lblAddress");
