@@ -97,7 +97,7 @@ namespace IXRARIO.WEB.Form.Report.Controller
             string fromDate = string.Empty;
             string toDate = string.Empty;
             string branch = Session["UserBranchId"].ToString();
-            if (Session["UserId"].ToString() == "Admin" || Session["UserId"].ToString() == GlobalRepository.SUPERADMIN_USER)
+            if (Session["UserId"].ToString() == GlobalRepository.ADMIN_USER || Session["UserId"].ToString() == GlobalRepository.SUPERADMIN_USER)
             {
                 branch = "0";
             }
