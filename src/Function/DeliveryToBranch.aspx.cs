@@ -229,7 +229,7 @@ namespace IXRARIO.WEB.Form.Function
 
             #region Common Property
 
-            del.ProductId = Convert.ToDecimal(int.Parse(hfProductId.Value.Trim()));
+            del.ProductId = int.Parse(hfProductId.Value.Trim());
 
             del.ProductName = txtProductName.Text.Trim();
             del.Quantity = int.Parse(txtDeliveryQty.Text.Trim());
@@ -278,7 +278,7 @@ namespace IXRARIO.WEB.Form.Function
                 {
                     provider = new Delivery();
 
-                    provider.BranchId = Convert.ToDecimal(int.Parse(ddlBranchlist.SelectedValue));
+                    provider.BranchId = int.Parse(ddlBranchlist.SelectedValue);
                     provider.DeliveryDate = DateTime.Parse(txtDate.Text);
                     #region Common Property
 

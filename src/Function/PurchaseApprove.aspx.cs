@@ -135,7 +135,7 @@ namespace IXRARIO.WEB.Form.Function
                     Purchase provider = new Purchase();
                     
 
-                    provider.ID = Convert.ToDecimal(int.Parse(ddlPurchaseChalanList.SelectedValue));  
+                    provider.ID = int.Parse(ddlPurchaseChalanList.SelectedValue);  
 
                     #region Common Property
 

@@ -96,7 +96,7 @@ namespace IXRARIO.WEB.Form.Function
 
                     provider.PurchaseDate = DateTime.Parse(txtPurchaseDate.Text);
                     provider.ChalanNo = txtPurchaseChalan.Text.Trim();
-                    provider.SupplierId = Convert.ToDecimal(int.Parse(ddlSupplierlist.SelectedValue));
+                    provider.SupplierId = int.Parse(ddlSupplierlist.SelectedValue);
                     provider.PurchaseTotal = Convert.ToDecimal(hfGrandTotal.Value);                   
                     #region Common Property
 
@@ -163,7 +163,7 @@ namespace IXRARIO.WEB.Form.Function
 
             PurchaseTemp temp = new PurchaseTemp();
 
-            temp.ProductId = Convert.ToDecimal(int.Parse(hfProductId.Value));
+            temp.ProductId = int.Parse(hfProductId.Value);
             temp.ProductName = txtProduct.Text.Trim();
             temp.UnitPrice = Convert.ToDecimal(txtUnitPrice.Text);
             temp.Quantity = int.Parse(txtPurchaseQty.Text);
