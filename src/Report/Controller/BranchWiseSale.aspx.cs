@@ -226,9 +226,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     objrpt.ExportToDisk(ExportFormatType.PortableDocFormat, path);
                     
                     string popupid ="popUp";
-                    string dtls = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
 
-                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath="+path.Replace("\\","/") +"','" + popupid +"','"+ dtls + "')";
+                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath="+path.Replace("\\","/") +"','" + popupid +"','"+ windowFeatures + "')";
 
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", script, true);
                     objrpt.Close();
@@ -395,9 +395,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                         objrpt.ExportToDisk(ExportFormatType.PortableDocFormat, path);
 
                         string popupid = "popUp";
-                        string dtls = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                        string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
 
-                        string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + dtls + "')";
+                        string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + windowFeatures + "')";
 
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", script, true);
                         objrpt.Close();
@@ -511,9 +511,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     objrpt.ExportToDisk(ExportFormatType.PortableDocFormat, path);
 
                     string popupid = "popUp";
-                    string dtls = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
 
-                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + dtls + "')";
+                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + windowFeatures + "')";
 
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", script, true);
                     objrpt.Close();
@@ -670,9 +670,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                         objrpt.ExportToDisk(ExportFormatType.PortableDocFormat, path);
 
                         string popupid = "popUp";
-                        string dtls = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                        string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
 
-                        string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + dtls + "')";
+                        string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + windowFeatures + "')";
 
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", script, true);
                         objrpt.Close();
@@ -817,9 +817,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     objrpt.ExportToDisk(ExportFormatType.PortableDocFormat, path);
 
                     string popupid = "popUp";
-                    string dtls = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
 
-                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + dtls + "')";
+                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + windowFeatures + "')";
 
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", script, true);
                     objrpt.Close();
@@ -982,9 +982,9 @@ namespace IXRARIO.WEB.Form.Report.Controller
                     objrpt.ExportToDisk(ExportFormatType.PortableDocFormat, path);
 
                     string popupid = "popUp";
-                    string dtls = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
+                    string windowFeatures = "height=900,width=1000,top=100,left=100,scrollbars=yes,resizable=yes,toolbar=no,menubar=no,location=no,status=yes";
 
-                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + dtls + "')";
+                    string script = "var popup=window.open('FormShowReport.aspx?pdfPath=" + path.Replace("\\", "/") + "','" + popupid + "','" + windowFeatures + "')";
 
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "popupOpener", script, true);
                     objrpt.Close();
